@@ -292,7 +292,7 @@ public class CardDeckMgr : MonoBehaviour, YesNoWindowListener
 		int price_type	= ChargeData.getCardDeckSocket().getPriceType(price_count);
 		int price		= ChargeData.getCardDeckSocket().getPrice(price_count);
 
-		PopupWindowData data	= new PopupWindowData(PopupWindowHandler.POPUP_TYPE.YES_NO_WINDOW);
+		PopupWindowData data	= new PopupWindowData((int)PopupWindowHandler.ID.YES_NO);
 		PopupWindowHandler.getInstance().addWindow(data, (window) =>
 			{
 				string message					= MenuString.loadSourceText(6,21);
@@ -329,7 +329,7 @@ public class CardDeckMgr : MonoBehaviour, YesNoWindowListener
 			if(queue.GetInt() == 1)
 			{
 				string str	= MenuString.loadText(6,14);
-				PopupWindowData data	= new PopupWindowData(PopupWindowHandler.POPUP_TYPE.TIMER_WINDOW);
+				PopupWindowData data	= new PopupWindowData((int)PopupWindowHandler.ID.TIMER_NOTIFY);
 				PopupWindowHandler.getInstance().addWindow(data, (window) =>
 					{
 						window.GetComponent<TimerWindowMgr>().set(0,str,2000.0f,null);
@@ -341,14 +341,14 @@ public class CardDeckMgr : MonoBehaviour, YesNoWindowListener
 			{
 				string str	= queue.GetString();
 
-				PopupWindowData data	= new PopupWindowData(PopupWindowHandler.POPUP_TYPE.YES_NO_WINDOW);
+				PopupWindowData data	= new PopupWindowData((int)PopupWindowHandler.ID.YES_NO);
 				PopupWindowHandler.getInstance().addWindow(data, (window) =>
 					{
 						window.GetComponent<YesNoWindowMgr>().set(0,str,null,(script,button) =>
 							{
 								if(button == YesNoWindowMgr.BUTTON.YES)
 								{
-									mMainHandler.makeShopWindow(ShopWindowMgr.TAB.R_GEM,false,false,null);
+									mMainHandler.makeShopWindow(1,false,false,null);
 								}
 							});
 					});

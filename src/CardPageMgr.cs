@@ -143,7 +143,7 @@ public class CardPageMgr : MonoBehaviour ,CardSlotListener
 		}
 		else if(slot_index == save_data.getBoxSlotCount())	// 오픈 가능한 카드 슬롯이면 오픈을 결정하는 창으로 간다.
 		{
-			PopupWindowData data	= new PopupWindowData(PopupWindowHandler.POPUP_TYPE.YES_NO_WINDOW);
+			PopupWindowData data	= new PopupWindowData((int)PopupWindowHandler.ID.YES_NO);
 			PopupWindowHandler.getInstance().addWindow(data, (window) =>
 				{
 					int price_count	= ChargeData.getCardBoxSocket().getPriceCount(slot_index);
@@ -166,7 +166,7 @@ public class CardPageMgr : MonoBehaviour ,CardSlotListener
 									if(queue.GetInt() == 1)
 									{
 										string str	= MenuString.loadText(6,6);
-										PopupWindowData data2	= new PopupWindowData(PopupWindowHandler.POPUP_TYPE.TIMER_WINDOW);
+										PopupWindowData data2	= new PopupWindowData((int)PopupWindowHandler.ID.TIMER_NOTIFY);
 										PopupWindowHandler.getInstance().addWindow(data2, (window2) =>
 											{
 												window2.GetComponent<TimerWindowMgr>().set(0,str,2000.0f,null);
@@ -177,14 +177,14 @@ public class CardPageMgr : MonoBehaviour ,CardSlotListener
 									else
 									{
 										string str	= queue.GetString();
-										PopupWindowData data2	= new PopupWindowData(PopupWindowHandler.POPUP_TYPE.YES_NO_WINDOW);
+										PopupWindowData data2	= new PopupWindowData((int)PopupWindowHandler.ID.YES_NO);
 										PopupWindowHandler.getInstance().addWindow(data2, (window2) =>
 											{
 												window2.GetComponent<YesNoWindowMgr>().set(0,str,null,(script2,button2) =>
 													{
 														if(button2 == YesNoWindowMgr.BUTTON.YES)
 														{
-															mMainHandler.makeShopWindow(ShopWindowMgr.TAB.R_GEM,false,false,null);
+															mMainHandler.makeShopWindow(1,false,false,null);
 														}
 													});
 											});
@@ -200,7 +200,7 @@ public class CardPageMgr : MonoBehaviour ,CardSlotListener
 			// "*00" is replaced with the slot index in the message.
 			string str		= message.Replace("*00",slot_index.ToString());
 
-			PopupWindowData data	= new PopupWindowData(PopupWindowHandler.POPUP_TYPE.TIMER_WINDOW);
+			PopupWindowData data	= new PopupWindowData((int)PopupWindowHandler.ID.TIMER_NOTIFY);
 			PopupWindowHandler.getInstance().addWindow(data, (window) =>
 				{
 					window.GetComponent<TimerWindowMgr>().set(0,str,2000.0f,null);

@@ -126,7 +126,7 @@ public class ItemMgr : TimerMonoBehaviour, YesNoWindowListener, TimerListener
 	{
         GlobalData.getOptionData().playEffect(MenuSound.SOUND.SOUND_SELECT);
         mMainHandler.destroyItem();
-		mMainHandler.setTopMenuType(MenuType.NONE);
+		mMainHandler.setTopMenuType(TopMenuMgr.TYPE_ALL);
 	}
 	public void onGameStartButtonClick()
 	{
@@ -355,7 +355,7 @@ public class ItemMgr : TimerMonoBehaviour, YesNoWindowListener, TimerListener
                 // On failure a message string follows the result. YES on that popup opens the shop
                 // window with argument 2.
                 string body = data.GetString();
-                PopupWindowData popup_data = new PopupWindowData(PopupWindowData.POPUP_WINDOW_TYPE.YES_NO);
+                PopupWindowData popup_data = new PopupWindowData((int)PopupWindowHandler.ID.YES_NO);
                 PopupWindowHandler.getInstance().addWindow(popup_data, (GameObject window)=>
                 {
                     window.GetComponent<YesNoWindowMgr>().set(0, body, null, (YesNoWindowMgr script, YesNoWindowMgr.BUTTON button)=>

@@ -37,7 +37,7 @@ public class MailWindowMgr : MonoBehaviour
 		// Without the main handler the window is not destroyed; only the click sound plays.
 		if (mMainHandler != null) {
 			mMainHandler.makeMainMenu ();
-			mMainHandler.setTopMenuType (MainHandlerMgr.TOP_MEUN_TYPE.NORMAL);
+			mMainHandler.setTopMenuType (TopMenuMgr.TYPE_ALL);
 			mMainHandler.destroyMailWindow ();
 		}
 	}

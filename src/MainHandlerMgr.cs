@@ -263,7 +263,7 @@ public class MainHandlerMgr : MonoBehaviour
 
                         if (GameStartData.mGameType != default(GameDefine.GAMETYPE))
                         {
-                            if (GameResultData.mResultCode != default(GameDefine.RESULT_CODE))
+                            if (GameResultData.mResultCode != default(GameResultData.RESULTCODE))
                             {
                                 GlobalData.getMissionHandler().setGameResultAcheivement();
 
@@ -1045,9 +1045,9 @@ public class MainHandlerMgr : MonoBehaviour
         PopupWindowData window_data = new PopupWindowData( 13 );
         PopupWindowHandler.getInstance().addWindow( window_data, window =>
         {
-            window.GetComponent<MoreGamePageManager>().SetMoreGame( () =>
+            window.GetComponent<MoreGameContainer>().SetMoreGame( () =>
             {
-                window.GetComponent<MoreGamePageManager>().destory();
+                window.GetComponent<MoreGameContainer>().destory();
 
                 PopupWindowHandler.getInstance().deleteWindow( window_data.iIndex );
 

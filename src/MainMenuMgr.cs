@@ -69,14 +69,14 @@ public class MainMenuMgr : MonoBehaviour
 
 	public void onStageButtonClick()
 	{
-		this.mMainHandler.setTopMenuType(MenuBase.TOPMENU_TYPE.PARTIAL);
+		this.mMainHandler.setTopMenuType(TopMenuMgr.TYPE_BASIC);
 
 		mMainHandler.makeItem(GameDefine.GAMETYPE.STAGE);
 	}
 
     public void onSurvivalButtonClick()
     {
-        this.mMainHandler.setTopMenuType(MenuBase.TOPMENU_TYPE.PARTIAL);
+        this.mMainHandler.setTopMenuType(TopMenuMgr.TYPE_BASIC);
 
         mMainHandler.makeItem(GameDefine.GAMETYPE.SURVIVAL);
     }
@@ -90,7 +90,7 @@ public class MainMenuMgr : MonoBehaviour
     {
         GlobalData.getOptionData().playEffect(MenuSound.SOUND.SOUND_SELECT);
 
-        this.mMainHandler.setTopMenuType(MenuBase.TOPMENU_TYPE.PARTIAL);
+        this.mMainHandler.setTopMenuType(TopMenuMgr.TYPE_BASIC);
 
         mMainHandler.makeCharacter();
     }
@@ -99,14 +99,14 @@ public class MainMenuMgr : MonoBehaviour
     {
         GlobalData.getOptionData().playEffect(MenuSound.SOUND.SOUND_SELECT);
 
-        this.mMainHandler.setTopMenuType(MenuBase.TOPMENU_TYPE.PARTIAL);
+        this.mMainHandler.setTopMenuType(TopMenuMgr.TYPE_BASIC);
 
         mMainHandler.makeWeapon();
     }
 
     public void onShopButtonClick()
     {
-        mMainHandler.makeShopWindow(ShopWindowMgr.SHOP_TAB.PACKAGE, true, !bShowSpecialWindow, (script) =>
+        mMainHandler.makeShopWindow(3, true, !bShowSpecialWindow, (script) =>
         {
             mMainHandler.SetMainMenuActive(true, true);
         });
@@ -119,7 +119,7 @@ public class MainMenuMgr : MonoBehaviour
     {
         GlobalData.getOptionData().playEffect(MenuSound.SOUND.SOUND_SELECT);
 
-        this.mMainHandler.setTopMenuType(MenuBase.TOPMENU_TYPE.PARTIAL);
+        this.mMainHandler.setTopMenuType(TopMenuMgr.TYPE_BASIC);
         mMainHandler.makeMissionWindow();
     }
 
@@ -127,7 +127,7 @@ public class MainMenuMgr : MonoBehaviour
     {
         GlobalData.getOptionData().playEffect(MenuSound.SOUND.SOUND_SELECT);
 
-        this.mMainHandler.setTopMenuType(MenuBase.TOPMENU_TYPE.PARTIAL);
+        this.mMainHandler.setTopMenuType(TopMenuMgr.TYPE_BASIC);
         mMainHandler.makeCard();
     }
 
@@ -142,7 +142,7 @@ public class MainMenuMgr : MonoBehaviour
     {
         GlobalData.getOptionData().playEffect(MenuSound.SOUND.SOUND_SELECT);
 
-        this.mMainHandler.setTopMenuType(MenuBase.TOPMENU_TYPE.PARTIAL);
+        this.mMainHandler.setTopMenuType(TopMenuMgr.TYPE_BASIC);
         mMainHandler.makeLotteryWindow();
     }
 

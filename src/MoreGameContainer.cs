@@ -92,4 +92,9 @@ public class MoreGameContainer : MonoBehaviour
     {
 		PlatformToolsManager.Instance.OpenMoregame();
     }
+
+	public void destory()
+	{
+		Destroy(gameObject);
+	}
 }

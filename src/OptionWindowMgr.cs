@@ -153,7 +153,7 @@ public class OptionWindowMgr : MonoBehaviour
         {
             if (TitleHandler.SIGNIN_FAIL)
             {
-                PopupWindowData data = new PopupWindowData(PopupWindowData.WND_TYPE.CONFIRM);
+                PopupWindowData data = new PopupWindowData((int)PopupWindowHandler.ID.NOTIFY_ALRAM);
                 PopupWindowHandler.getInstance().addWindow(data, (GameObject window) =>
                 {
                     string title = MenuString.loadText(23, 0);
@@ -176,7 +176,7 @@ public class OptionWindowMgr : MonoBehaviour
         {
             if (TitleHandler.SIGNIN_FAIL)
             {
-                PopupWindowData data = new PopupWindowData(PopupWindowData.WND_TYPE.CONFIRM);
+                PopupWindowData data = new PopupWindowData((int)PopupWindowHandler.ID.NOTIFY_ALRAM);
                 PopupWindowHandler.getInstance().addWindow(data, (GameObject window) =>
                 {
                     string title = MenuString.loadText(23, 0);
@@ -195,7 +195,7 @@ public class OptionWindowMgr : MonoBehaviour
 
     private void makeAskLoginWindow()
     {
-        PopupWindowData popupWindowData = new PopupWindowData(PopupWindowData.WND_TYPE.YES_NO);
+        PopupWindowData popupWindowData = new PopupWindowData((int)PopupWindowHandler.ID.YES_NO);
         PopupWindowHandler.getInstance().addWindow(popupWindowData, (GameObject window) =>
         {
             string str = MenuString.loadText(6, 76);
@@ -346,7 +346,7 @@ public class OptionWindowMgr : MonoBehaviour
             if (GlobalData.getOptionData().isKorean())
             {
                 string pushStr = getPushString(true);
-                PopupWindowData data = new PopupWindowData(PopupWindowData.WND_TYPE.TIMER);
+                PopupWindowData data = new PopupWindowData((int)PopupWindowHandler.ID.TIMER_NOTIFY);
                 PopupWindowHandler.getInstance().addWindow(data, (GameObject window) =>
                 {
                     window.GetComponent<TimerWindowMgr>().set(0, pushStr, 3000, null);
@@ -366,7 +366,7 @@ public class OptionWindowMgr : MonoBehaviour
             if (GlobalData.getOptionData().isKorean())
             {
                 string pushStr = getPushString(false);
-                PopupWindowData data = new PopupWindowData(PopupWindowData.WND_TYPE.TIMER);
+                PopupWindowData data = new PopupWindowData((int)PopupWindowHandler.ID.TIMER_NOTIFY);
                 PopupWindowHandler.getInstance().addWindow(data, (GameObject window) =>
                 {
                     window.GetComponent<TimerWindowMgr>().set(0, pushStr, 3000, null);
@@ -454,7 +454,7 @@ public class OptionWindowMgr : MonoBehaviour
 
     public void OnGDPRButtonClick()
     {
-        PopupWindowData data = new PopupWindowData(PopupWindowData.WND_TYPE.DISAGREE);
+        PopupWindowData data = new PopupWindowData((int)PopupWindowHandler.ID.DISAGREE);
         PopupWindowHandler.getInstance().addWindow(data, (GameObject window) =>
         {
             window.GetComponent<GDPRManager>().ShowGDPRReadDisagree(() =>
@@ -496,7 +496,7 @@ public class OptionWindowMgr : MonoBehaviour
             supportRewardRequest = int.Parse(request.downloadHandler.text);
             if (supportRewardRequest <= 0)
             {
-                PopupWindowData data = new PopupWindowData(PopupWindowData.WND_TYPE.CONFIRM);
+                PopupWindowData data = new PopupWindowData((int)PopupWindowHandler.ID.NOTIFY_ALRAM);
                 PopupWindowHandler.getInstance().addWindow(data, (GameObject window) =>
                 {
                     window.GetComponent<ConfirmWindowMgr>().set(MenuString.loadText(20, 11), null, () =>
@@ -511,10 +511,10 @@ public class OptionWindowMgr : MonoBehaviour
 
                 DataStoreHandler.save(null);
 
-                PopupWindowData data = new PopupWindowData(PopupWindowData.WND_TYPE.CONFIRM);
+                PopupWindowData data = new PopupWindowData((int)PopupWindowHandler.ID.NOTIFY_ALRAM);
                 PopupWindowHandler.getInstance().addWindow(data, (GameObject window) =>
                 {
-                    window.GetComponent<ConfirmWindowMgr>().set(MenuString.loadText(20, 12), MenuString.getAssetString(DefineItem.DIAMOND, supportRewardRequest), () =>
+                    window.GetComponent<ConfirmWindowMgr>().set(MenuString.loadText(20, 12), MenuString.getAssetString(ItemDefine.DIAMOND, supportRewardRequest), () =>
                     {
                         PopupWindowHandler.getInstance().deleteWindow(data.iIndex);
                     });
@@ -527,7 +527,7 @@ public class OptionWindowMgr : MonoBehaviour
         else
         {
             Debug.Log(request.error);
-            PopupWindowData data = new PopupWindowData(PopupWindowData.WND_TYPE.CONFIRM);
+            PopupWindowData data = new PopupWindowData((int)PopupWindowHandler.ID.NOTIFY_ALRAM);
             PopupWindowHandler.getInstance().addWindow(data, (GameObject window) =>
             {
                 window.GetComponent<ConfirmWindowMgr>().set(MenuString.loadText(20, 11), null, () =>

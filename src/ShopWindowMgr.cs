@@ -266,7 +266,7 @@ public class ShopWindowMgr : TimerMonoBehaviour, ShopCellListener, TimerListener
         ProgressManager.makeProgressBar();
         AdHandler.GetInstance().showRewardVideo((result) =>
         {
-            if (result == AdHandler.RESULT.SUCCESS || result == AdHandler.RESULT.FAIL)
+            if (result == AdHandler.RESULT.SUCCESS || result == AdHandler.RESULT.SKIP)
             {
                 Log.Print("Admob onShowAds() : result = AdHandler.RESULT.SUCCESS");
                 int gift_type = 2;
@@ -276,7 +276,7 @@ public class ShopWindowMgr : TimerMonoBehaviour, ShopCellListener, TimerListener
                 //gift_type 괴수 1 다이아 2 골드 3
                 GlobalData.plusDiamondCount(gift_count);
                 DataStoreHandler.save(null);
-                if (result == AdHandler.RESULT.FAIL)
+                if (result == AdHandler.RESULT.SKIP)
                 {
                     GlobalData.getOptionData().playBGM();
                 }
@@ -366,7 +366,7 @@ public class ShopWindowMgr : TimerMonoBehaviour, ShopCellListener, TimerListener
                 string str = mBuff.GetString();
                 window.GetComponent<YesNoWindowMgr>().set(5, str, null, (script, button) =>
                 {
-                    if (button == YesNoWindowMgr.BUTTON.BUTTON_YES)
+                    if (button == YesNoWindowMgr.BUTTON.YES)
                     {
                         mDiamondTab.GetComponent<TabMgr>().OnTabStateChanged(true);
                         updateShopScrollData(1);
@@ -423,7 +423,7 @@ public class ShopWindowMgr : TimerMonoBehaviour, ShopCellListener, TimerListener
 
             window.GetComponent<YesNoWindowMgr>().set(4, text, textPrice, (script, button) =>
             {
-                if (button == YesNoWindowMgr.BUTTON.BUTTON_YES)
+                if (button == YesNoWindowMgr.BUTTON.YES)
                 {
                     sendFunction();
                 }

@@ -97,12 +97,12 @@ public class TopMenuMgr : MonoBehaviour
 			PopupWindowData data = new PopupWindowData(13);
 			PopupWindowHandler.getInstance().addWindow(data, delegate(GameObject window)
 			{
-				window.GetComponent<MoreGamePageManager>().SetMoreGame(delegate
+				window.GetComponent<MoreGameContainer>().SetMoreGame(delegate
 				{
 					// The close callback removes the popup by its index and then tears down the
 					// page itself.
 					PopupWindowHandler.getInstance().deleteWindow(data.iIndex);
-					window.GetComponent<MoreGamePageManager>().destory();
+					window.GetComponent<MoreGameContainer>().destory();
 				});
 			});
 		}

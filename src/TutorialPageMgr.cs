@@ -10,7 +10,8 @@ public class TutorialPageMgr : MonoBehaviour
 		TUTORIAL = 1,
 		CARD = 2,
 		SURVIVAL = 3,
-		PVP = 4
+		PVP = 4,
+		INVALID = 0
 	};
 	
 	private TutorialHandler mTutorialHandler;

@@ -1,0 +1,4 @@
+public interface CardSlotListener
+{
+	void onCardSlotClick(int slot_index);
+}

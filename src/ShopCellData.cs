@@ -1,0 +1,6 @@
+public class ShopCellData
+{
+	public int iIndex;
+	public int iShopType;
+	public ShopCellListener mListener;
+}

@@ -1,0 +1,6 @@
+public class TableViewCell<T> : ViewController
+{
+	public virtual void UpdateContent(T itemData)
+	{
+	}
+}

@@ -1,0 +1,4 @@
+public interface TimerListener
+{
+	void onTimer(int timer_id);
+}

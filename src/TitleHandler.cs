@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Title page. Its start notes whether signing in failed, closes the page and lets the main
+/// handler go on to the menus.
+/// </summary>
+public class TitleHandler : MonoBehaviour
+{
+	public static bool SIGNIN_FAIL;
+
+	public void onStartButtonClick()
+	{
+		GlobalData.getOptionData().playEffect(MenuSound.SOUND.SOUND_SELECT);
+
+		SIGNIN_FAIL = !SocialMgr.IsSignIn();
+
+		MainHandlerMgr.getInstance().destroyTitlePage();
+		MainHandlerMgr.getInstance().Init();
+	}
+}
