@@ -1,9 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-
+// A buff or debuff on the player. It lasts a set number of frames; its effect curve drives the screen effects (GameProcess.CheckPPE).
 public class BuffDebuff
 {
 	public enum BUFF_DEBUFF
@@ -15,6 +10,33 @@ public class BuffDebuff
 		DEBUFF_STUN,
 	}
 
-	public EffectCurve GetEffectCurve() { throw new NotImplementedException(); }
-	public int GetFrame() { throw new NotImplementedException(); }
+	// Frames each lasts, by BUFF_DEBUFF.
+	private static readonly int[] sLength = { 180, 240, 30, 300, 90 };
+
+	private BUFF_DEBUFF mType;
+	private int mFrame;
+	private EffectCurve mEffectCurve = new EffectCurve();
+
+	public BuffDebuff(BUFF_DEBUFF type)
+	{
+		mType = type;
+	}
+
+	public EffectCurve GetEffectCurve()
+	{
+		return mEffectCurve;
+	}
+
+	public int GetFrame()
+	{
+		return mFrame;
+	}
+
+	// One frame on; false once it is over.
+	public bool Step()
+	{
+		mFrame++;
+		mEffectCurve.SetTime((float) mFrame / sLength[(int) mType]);
+		return mFrame < sLength[(int) mType];
+	}
 }

@@ -14,7 +14,7 @@ public class BuyCardBoxSocketPacket
 			return;
 		}
 		CardSaveData save_data	= GlobalData.getCardData();
-		((dynamic)save_data).setBoxSlotCount(save_data.getBoxSlotCount() + price_count);
+		save_data.setBoxSlotCount(save_data.getBoxSlotCount() + price_count);
 		DataStoreHandler.save();
 		queue.Add(1);
 	}

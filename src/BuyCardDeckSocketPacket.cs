@@ -14,7 +14,7 @@ public class BuyCardDeckSocketPacket
 			return;
 		}
 		CardSaveData save_data	= GlobalData.getCardData();
-		((dynamic)save_data).setDeckSlotCount(System.Math.Min(save_data.getDeckSlotCount() + price_count,52));
+		save_data.setDeckSlotCount(System.Math.Min(save_data.getDeckSlotCount() + price_count,52));
 		DataStoreHandler.save();
 		queue.Add(1);
 	}

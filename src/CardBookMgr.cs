@@ -14,7 +14,7 @@ public class CardBookMgr : MonoBehaviour
 		CardSaveData save_data	= GlobalData.getCardData();
 		foreach(CardDefine.CARD_ID card_id in Enum.GetValues(typeof(CardDefine.CARD_ID)))
 		{
-			if(card_id < CardDefine.CARD_ID.INVINCIBLE_1 || CardDefine.isDeleted(card_id))
+			if(CardDefine.isDeleted(card_id))
 			{
 				continue;
 			}

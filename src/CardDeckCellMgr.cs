@@ -16,7 +16,6 @@ public class CardDeckCellMgr : TableViewCell<CardDeckCellData>
 	public override void UpdateContent(CardDeckCellData itemData)
 	{
 		mCellData		= itemData;
-		gameObject.name	= "DeckCell_" + itemData.iIndex;
 		Card.gameObject.SetActive(itemData.isEmpty == false);
 		if(itemData.isEmpty == false)
 		{

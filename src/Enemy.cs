@@ -99,6 +99,7 @@ public class Enemy : Character
 		mTargetPosition = position;
 	}
 
+	// Bullet time shows the zombies' material lit.
 	public void RefreshShader()
 	{
 		MaterialManager.GetInstance().mMaterialList[1].shader = Shader.Find(GetAnimationSpeed() < 1f ? "Legacy Shaders/Diffuse" : "Mobile/Diffuse");

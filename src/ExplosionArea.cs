@@ -1,10 +1,26 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-
-public class ExplosionArea : MonoBehaviour
+// The flash of a blast: its light reaches the given range and dies down; when it is out the area goes.
+public class ExplosionArea : PauseableObject
 {
-	public void SetLightRange(float range) { throw new NotImplementedException(); }
+	private const float FADE = 2f;
+
+	private float mLightRange;
+
+	public void SetLightRange(float range)
+	{
+		mLightRange = range;
+	}
+
+	void FixedUpdate()
+	{
+		if (mPause)
+		{
+			return;
+		}
+
+		mLightRange -= FADE;
+		if (mLightRange <= 0)
+		{
+			Destroy(gameObject);
+		}
+	}
 }

@@ -17,10 +17,8 @@ public class Focus : MonoBehaviour
 
 	public void onFocusButtonClick()
 	{
-		Action<Focus> callback = mCallback;
-		mCallback = null;
 		Destroy(gameObject);
-		if (callback != null)
-			callback(this);
+		if (mCallback != null)
+			mCallback(this);
 	}
 }

@@ -25,7 +25,12 @@ public class LanguageWindowMgr : MonoBehaviour
 			button.name = lang;
 			button.SetActive (true);
 			button.GetComponentInChildren<Text> ().text = lang;
-			button.GetComponent<Button> ().onClick.AddListener (onCloseButtonClick);
+			int language = i + 1;
+			button.GetComponent<Button> ().onClick.AddListener (() => {
+				GlobalData.getOptionData ().setLanguage (language);
+				DataStoreHandler.save ();
+				onCloseButtonClick ();
+			});
 		}
 	}
 

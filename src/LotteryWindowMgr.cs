@@ -88,7 +88,7 @@ public class LotteryWindowMgr : MonoBehaviour
 		List<CardDefine.CARD_ID> card_list	= new List<CardDefine.CARD_ID>();
 		foreach(CardDefine.CARD_ID id in Enum.GetValues(typeof(CardDefine.CARD_ID)))
 		{
-			if(id >= CardDefine.CARD_ID.INVINCIBLE_1 && CardDefine.isDeleted(id) == false)
+			if(CardDefine.isDeleted(id) == false)
 			{
 				card_list.Add(id);
 			}

@@ -1,11 +1,17 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
+// Effects under GameProcess that stop while the game is paused (GameProcess.CheckTimeScale): their frames count only while running.
 public class PauseableObject : MonoBehaviour
 {
-	public void Pause() { throw new NotImplementedException(); }
-	public void Resume() { throw new NotImplementedException(); }
+	protected bool mPause = false;
+
+	public void Pause()
+	{
+		mPause = true;
+	}
+
+	public void Resume()
+	{
+		mPause = false;
+	}
 }

@@ -49,7 +49,8 @@ public class Player : MonoBehaviour
 	private Enemy mTarget;
 	private BuffDebuff[] mBuffDebuff = new BuffDebuff[5];
 
-	// Bonus percents and HP per level of the character.
+	// Per level of the character: attack, defense, critical, exp and score bonuses in percent, HP recovered a
+	// second, resistance and pierce.
 	public float GetStat_Attack(int level) { return 5f * (level - 1); }
 	public float GetStat_Defense(int level) { return level - 1; }
 	public float GetStat_Recovery(int level) { return 0.5f * level; }

@@ -1,10 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 public class PostProcessEffect_Overlay : PostProcessEffect
 {
-	public PostProcessEffect_Overlay(Color color, Color add_color, float value) { throw new NotImplementedException(); }
+	public float mValue;
+
+	public PostProcessEffect_Overlay(Color color, Color add_color, float value) : base(color, add_color)
+	{
+		mValue = value;
+	}
 }

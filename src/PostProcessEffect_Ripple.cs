@@ -1,10 +1,13 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 public class PostProcessEffect_Ripple : PostProcessEffect
 {
-	public PostProcessEffect_Ripple(Color color, Color add_color, float value, float time) { throw new NotImplementedException(); }
+	public float mValue;
+	public float mTime;
+
+	public PostProcessEffect_Ripple(Color color, Color add_color, float value, float time) : base(color, add_color)
+	{
+		mValue = value;
+		mTime = time;
+	}
 }

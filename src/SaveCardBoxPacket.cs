@@ -6,7 +6,7 @@ public class SaveCardBoxPacket
 	public SaveCardBoxPacket() { }
 	public void send(int slot_index, CardDefine.CARD_ID card_id, DataQueue queue)
 	{
-		((dynamic)GlobalData.getCardData()).setCardBoxID(slot_index,card_id);
+		GlobalData.getCardData().setCardBoxID(slot_index,card_id);
 		DataStoreHandler.save();
 		queue.Add(1);
 	}

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// A diamond or coin product. Price type 4 is the free diamonds an ad pays.
+/// A diamond or coin product. Price type 1 is paid in the store, 4 is the free diamonds an ad pays.
 /// </summary>
 public class ShopCellMgr : TableViewCell<ShopCellData>
 {
@@ -12,6 +12,7 @@ public class ShopCellMgr : TableViewCell<ShopCellData>
 	[SerializeField] Text CountLabel = null;
 	[SerializeField] Text PriceLabel = null;
 
+	private const int PRICE_TYPE_STORE = 1;
 	private const int PRICE_TYPE_AD = 4;
 
 	private ShopCellData mShopCellData = null;
@@ -24,10 +25,13 @@ public class ShopCellMgr : TableViewCell<ShopCellData>
 
 		int index = itemData.iIndex;
 		CountLabel.text = StaticTools.getNumberCommaString(mChargeUnit.getPriceCount(index));
-		if (mChargeUnit.getPriceType(index) == PRICE_TYPE_AD)
+		int price_type = mChargeUnit.getPriceType(index);
+		if (price_type == PRICE_TYPE_AD)
 			PriceLabel.text = "FREE";
+		else if (price_type == PRICE_TYPE_STORE)
+			PriceLabel.text = StaticTools.getNumberCommaString(mChargeUnit.getPrice(index));
 		else
-			PriceLabel.text = MenuString.getAssetString(mChargeUnit.getPriceType(index), mChargeUnit.getPrice(index));
+			PriceLabel.text = MenuString.getAssetString(price_type, mChargeUnit.getPrice(index));
 	}
 
 	public void onBuyClick()

@@ -1,10 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
-public class Spark : MonoBehaviour
+// A spark thrown by a hit or a blast: it shrinks away over its life, then goes.
+public class Spark : PauseableObject
 {
 	public enum TYPE
 	{
@@ -14,5 +11,30 @@ public class Spark : MonoBehaviour
 		NORMAL,
 	}
 
-	public void SetScale(float scale) { throw new NotImplementedException(); }
+	private const int LIFE_FRAME = 40;
+
+	private float mScale;
+	private int mFrame;
+
+	public void SetScale(float scale)
+	{
+		mScale = scale;
+		transform.localScale = new Vector3(scale, scale, scale);
+	}
+
+	void FixedUpdate()
+	{
+		if (mPause)
+		{
+			return;
+		}
+
+		mFrame++;
+		float scale = mScale * (LIFE_FRAME - mFrame) / LIFE_FRAME;
+		transform.localScale = new Vector3(scale, scale, scale);
+		if (mFrame >= LIFE_FRAME)
+		{
+			Destroy(gameObject);
+		}
+	}
 }

@@ -7,8 +7,6 @@ using UnityEngine.UI;
 /// </summary>
 public class StageTableViewController : MonoBehaviour
 {
-	private const int STAGE_COUNT = 20;
-
 	[SerializeField] private GameObject Cell;
 	[SerializeField] private RectTransform Content;
 
@@ -25,7 +23,7 @@ public class StageTableViewController : MonoBehaviour
 		iLastStageIndex = stage_handler.getLastStageIndex(iAreaIndex);
 
 		Cell.SetActive(false);
-		for (int i = 0; i < STAGE_COUNT; i++)
+		for (int i = 0; i < StageDefine.STAGE_COUNT; i++)
 		{
 			GameObject cell = Instantiate(Cell, Content);
 			cell.name = "StageCell_" + i;

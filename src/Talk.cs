@@ -31,11 +31,8 @@ public class Talk : MonoBehaviour
 			return;
 		}
 
-		if (iIndex == mTalkList.Length)
-		{
-			Destroy(gameObject);
-			if (mCallback != null)
-				mCallback(this);
-		}
+		Destroy(gameObject);
+		if (mCallback != null)
+			mCallback(this);
 	}
 }

@@ -133,6 +133,8 @@ public class DataTests
 		Assert.Equal("Do you want 4 more places in your deck?", StaticTools.subNextStrig(MenuString.loadSourceText(6, 21), "@@["));
 		Assert.Equal("Sell Gold for 1000 coins?", MenuString.loadText(6, 22).Replace("*00", CardDefine.getCardName(CardDefine.CARD_ID.GOLD_1)).Replace("*01", "1000"));
 		Assert.Equal("Coin x 1,500", MenuString.getAssetString(3, 1500));
+		Assert.Equal("Do you want to go back to the main menu?", GameProcess.LoadText(18));
+		Assert.Null(GameProcess.LoadText(99));
 
 		string missing = MenuString.loadText(6, 99).Replace("%s", "Pixel Zombie Hunter");
 		Assert.Equal("", missing);

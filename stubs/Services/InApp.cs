@@ -1,4 +1,4 @@
-// Stand-in for store billing, which cannot be had here: a purchase answers not paid.
+// Stand-in for store billing, which cannot be had here: a purchase answers Answer, not paid (FAIL) unless a test sets it.
 using System;
 
 public class InApp
@@ -9,11 +9,10 @@ public class InApp
 		FAIL,
 	}
 
-	// Only a test sets this, to make a purchase answer paid.
-	public static RESULT TestAnswer = RESULT.FAIL;
+	public static RESULT Answer = RESULT.FAIL;
 
 	public static void Purchase(string product_id, Action<string, InApp.RESULT> callback)
 	{
-		callback(product_id, TestAnswer);
+		callback(product_id, Answer);
 	}
 }
