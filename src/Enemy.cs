@@ -20,6 +20,9 @@ public class Enemy : Character
 		{ 3000f, 2.5f, 150f, 4f, 300f },
 	};
 
+	// What a hit leaves on the player, by ENEMY: claws bleed, the acider's acid poisons (and blinds), the tank stuns.
+	private static readonly BuffDebuff.BUFF_DEBUFF[] sDebuff = { 0, BuffDebuff.BUFF_DEBUFF.DEBUFF_BLEEDING, BuffDebuff.BUFF_DEBUFF.DEBUFF_POISON, BuffDebuff.BUFF_DEBUFF.DEBUFF_STUN };
+
 	[SerializeField]
 	private PrefabManager.ENEMY mEnemyIdx = PrefabManager.ENEMY.ZOMBIE;
 	[SerializeField]
@@ -171,7 +174,21 @@ public class Enemy : Character
 			if (--mAttackFrame <= 0)
 			{
 				mAttackFrame = 60;
-				gp.GetPlayerScript().Damage(mStat_Attack, false);
+				Attack(gp.GetPlayerScript());
+			}
+		}
+	}
+
+	private void Attack(Player player)
+	{
+		float hp = player.GetHp();
+		player.Damage(mStat_Attack, false);
+		if (player.GetHp() < hp)
+		{
+			player.AddBuffDebuff(sDebuff[(int) mEnemyIdx]);
+			if (mEnemyIdx == PrefabManager.ENEMY.ZOMBIE_ACIDER)
+			{
+				player.AddBuffDebuff(BuffDebuff.BUFF_DEBUFF.DEBUFF_BLIND);
 			}
 		}
 	}

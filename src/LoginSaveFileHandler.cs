@@ -12,4 +12,10 @@ public class LoginSaveFileHandler
 
 		SaveFile.saveFile(SIGNIN_FILE_NAME, data.mBuffer, data.GetBufferSize());
 	}
+
+	public static int loadSignInFile()
+	{
+		byte[] buffer = SaveFile.loadFile(SIGNIN_FILE_NAME);
+		return buffer == null ? 0 : new DataQueue(buffer).GetInt();
+	}
 }

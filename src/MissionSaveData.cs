@@ -56,8 +56,8 @@ public class MissionSaveData
 
 		bool complete = mission.isComplete();
 		mission.setRecordCount(count);
-		if (!complete && mission.isComplete())
-			Log.Print("mission complete: " + mission_id + (mCompleteParent != null ? " in " + mCompleteParent.name : ""));
+		if (!complete && mission.isComplete() && mCompleteParent != null)
+			Object.Destroy(Object.Instantiate(Resources.Load("Prefabs/Mission/MissionComplete") as GameObject, mCompleteParent), 2.0f);
 		if (is_save)
 			DataStoreHandler.save();
 	}

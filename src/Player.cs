@@ -7,6 +7,10 @@ public class Player : MonoBehaviour
 	private const float TURN_SPEED = 4f;
 	private const float HIT_ANGLE = 12f;
 	private const int BULLET_TIME_FRAME = 300;
+	private const int SHIELD_EFFECT_FRAME = 20;
+
+	// HP lost a second by BUFF_DEBUFF (bleeding, poison), less the resistance in percent.
+	private static readonly float[] sDebuffHp = { 10f, 0, 0, 15f, 0 };
 
 	[SerializeField]
 	private PrefabManager.PLAYER mPlayerIdx = PrefabManager.PLAYER.PLAYER_1;
@@ -45,6 +49,7 @@ public class Player : MonoBehaviour
 	private int mShotFrame;
 	private int mReloadFrame;
 	private int mBulletTimeFrame;
+	private int mShieldEffectFrame;
 	private int mHeadshotCombo;
 	private Enemy mTarget;
 	private BuffDebuff[] mBuffDebuff = new BuffDebuff[5];
@@ -198,12 +203,20 @@ public class Player : MonoBehaviour
 		{
 			mStat_Shield--;
 			gp.UpdateShieldCount();
+			gp.GetShieldEffect().SetActive(true);
+			mShieldEffectFrame = SHIELD_EFFECT_FRAME;
 			return;
 		}
 
 		mHp -= damage * System.Math.Max(0f, 100f - mStat_Defense) / 100f;
 		SetShake(damage * 0.05f);
 		gp.MinusRankScore();
+		AddBuffDebuff(BuffDebuff.BUFF_DEBUFF.DEBUFF_DAMAGE);
+		CheckDeath(gp);
+	}
+
+	private void CheckDeath(GameProcess gp)
+	{
 		if (mHp <= 0)
 		{
 			mHp = 0;
@@ -276,9 +289,41 @@ public class Player : MonoBehaviour
 		return mBuffDebuff[(int) type];
 	}
 
+	// A new one of a kind already on starts it over.
+	public void AddBuffDebuff(BuffDebuff.BUFF_DEBUFF type)
+	{
+		mBuffDebuff[(int) type] = new BuffDebuff(type);
+		if (type == BuffDebuff.BUFF_DEBUFF.DEBUFF_BLIND)
+		{
+			GameProcess.GetInstance().RefreshShader();
+		}
+	}
+
 	public void DeleteBuffDebuffAll()
 	{
 		mBuffDebuff = new BuffDebuff[mBuffDebuff.Length];
+		GameProcess.GetInstance().RefreshShader();
+	}
+
+	private void StepBuffDebuff(GameProcess gp)
+	{
+		for (int i = 0; i < mBuffDebuff.Length; i++)
+		{
+			if (mBuffDebuff[i] == null)
+			{
+				continue;
+			}
+			mHp -= sDebuffHp[i] * System.Math.Max(0f, 100f - mStat_Resistance) / 100f / 60f;
+			if (mBuffDebuff[i].Step() == false)
+			{
+				mBuffDebuff[i] = null;
+				if (i == (int) BuffDebuff.BUFF_DEBUFF.DEBUFF_BLIND)
+				{
+					gp.RefreshShader();
+				}
+			}
+		}
+		CheckDeath(gp);
 	}
 
 	public float GetBlindColorMultiply()
@@ -357,6 +402,15 @@ public class Player : MonoBehaviour
 		}
 
 		AddHp(mStat_Recovery / 60f);
+		StepBuffDebuff(gp);
+		if (mHp <= 0)
+		{
+			return;
+		}
+		if (mShieldEffectFrame > 0 && --mShieldEffectFrame == 0)
+		{
+			gp.GetShieldEffect().SetActive(false);
+		}
 		if (mBulletTimeFrame > 0)
 		{
 			mBulletTimeFrame--;
@@ -375,7 +429,7 @@ public class Player : MonoBehaviour
 		if (mControlable && (mLeftTouch || mRightTouch))
 		{
 			Aim(gp);
-			if (mRightTouch)
+			if (mRightTouch && GetBuffDebuff(BuffDebuff.BUFF_DEBUFF.DEBUFF_STUN) == null)
 			{
 				Fire(gp);
 			}

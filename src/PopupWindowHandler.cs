@@ -82,14 +82,20 @@ public class PopupWindowHandler
 
 	public bool isShowing()
 	{
+		dropDestroyed();
 		return mWindowList.Count > 0;
+	}
+
+	// A shown window that has been destroyed meanwhile is dropped; windows of a scene that was
+	// left go the same way.
+	private void dropDestroyed()
+	{
+		mWindowList.RemoveAll(d => (object)d.mWindow != null && d.mWindow == null);
 	}
 
 	private void showWindow()
 	{
-		// A shown window that has been destroyed meanwhile is dropped; windows of a scene that was
-		// left go the same way.
-		mWindowList.RemoveAll(d => (object)d.mWindow != null && d.mWindow == null);
+		dropDestroyed();
 
 		if (mWindowList.Count == 0 || mWindowList[0].mWindow != null)
 			return;

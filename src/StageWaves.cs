@@ -107,9 +107,13 @@ public class StageWaves
 		mKill++;
 	}
 
-	// How many zombies may be alive at once.
+	// How many zombies may be alive at once. The first stage's tutorial waits for 10 alive before its grenade lesson.
 	public int GetRegenerationCount()
 	{
+		if (GameStartData.mTutorial && mGameType == GameDefine.GAMETYPE.STAGE && mStageIndex == 0)
+		{
+			return 12;
+		}
 		return System.Math.Min(12, 4 + mWaveIdx);
 	}
 

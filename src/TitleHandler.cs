@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Title page. Its start notes whether signing in failed, closes the page and lets the main
+/// Title page. Its start signs in when the player asked for it and notes whether that failed, closes the page and lets the main
 /// handler go on to the menus.
 /// </summary>
 public class TitleHandler : MonoBehaviour
@@ -12,7 +12,7 @@ public class TitleHandler : MonoBehaviour
 	{
 		GlobalData.getOptionData().playEffect(MenuSound.SOUND.SOUND_SELECT);
 
-		SIGNIN_FAIL = !SocialMgr.IsSignIn();
+		SIGNIN_FAIL = LoginSaveFileHandler.loadSignInFile() == 1 && !SocialMgr.IsSignIn();
 
 		MainHandlerMgr.getInstance().destroyTitlePage();
 		MainHandlerMgr.getInstance().Init();
