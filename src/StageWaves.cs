@@ -107,12 +107,13 @@ public class StageWaves
 		mKill++;
 	}
 
-	// How many zombies may be alive at once. The first stage's tutorial waits for 10 alive before its grenade lesson.
+	// How many zombies may be alive at once. The first stage's tutorial waits for 10 alive in its second wave, while the
+	// player holds the grenade it gave, before its grenade lesson (GameProcess.FixedUpdate).
 	public int GetRegenerationCount()
 	{
-		if (GameStartData.mTutorial && mGameType == GameDefine.GAMETYPE.STAGE && mStageIndex == 0)
+		if (GameStartData.mTutorial && mGameType == GameDefine.GAMETYPE.STAGE && mStageIndex == 0 && mWaveIdx == 1 && GameProcess.GetInstance().GetPlayerScript().mStat_Grenade == 1)
 		{
-			return 12;
+			return 10;
 		}
 		return System.Math.Min(12, 4 + mWaveIdx);
 	}
@@ -169,7 +170,7 @@ public class StageWaves
 		}
 
 		Vector3 center = gp.GetStageCenter();
-		Enemy enemy = gp.AddEnemy(enemyIdx, center.x + Random.Range(-12f, 12f), 0, center.z + Random.Range(20f, 35f), level);
+		Enemy enemy = gp.AddEnemy(enemyIdx, center.x + Random.Range(-12f, 12f), 0, center.z + Random.Range(10f, 22f), level);
 		return boss ? enemy : null;
 	}
 }

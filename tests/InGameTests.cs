@@ -71,6 +71,7 @@ public class InGameTests
 		Host.Step();
 		Assert.True(Active("ExplosionArea(Clone)"));
 		Assert.True(Active("Spark(Clone)"));
+		Assert.True(Active("EnemyDamage(Clone)"));
 
 		// While the game is paused the blast's effects wait.
 		Host.Tap("PauseButton");
@@ -80,6 +81,31 @@ public class InGameTests
 		Host.Seconds(1);
 		Assert.False(Active("ExplosionArea(Clone)"));
 		Assert.False(Active("Spark(Clone)"));
+		Assert.False(Active("EnemyDamage(Clone)"));
+	}
+
+	[Fact]
+	public void ShieldThenBleedingFromAZombieHit()
+	{
+		StartFromMenu(GameDefine.GAMETYPE.STAGE, true);
+		Player.AddShield(1);
+		StepUntil(() => Player.mStat_Shield == 0, 20);
+		Assert.True(Active("ShieldEffect"));
+		Assert.Null(Player.GetBuffDebuff(BuffDebuff.BUFF_DEBUFF.DEBUFF_DAMAGE));
+		Host.Seconds(0.5f);
+		Assert.False(Active("ShieldEffect"));
+
+		StepUntil(() => Player.GetBuffDebuff(BuffDebuff.BUFF_DEBUFF.DEBUFF_BLEEDING) != null, 2);
+		Assert.NotNull(Player.GetBuffDebuff(BuffDebuff.BUFF_DEBUFF.DEBUFF_DAMAGE));
+		GP.Grenade(false);
+		float hp = Player.GetHp();
+		Host.Seconds(1);
+		Assert.True(Player.GetHp() < hp);
+		Host.Seconds(2);
+		Assert.Null(Player.GetBuffDebuff(BuffDebuff.BUFF_DEBUFF.DEBUFF_BLEEDING));
+		hp = Player.GetHp();
+		Host.Seconds(1);
+		Assert.True(Player.GetHp() > hp);
 	}
 
 	[Fact]
@@ -124,6 +150,20 @@ public class InGameTests
 		Host.Press("RightScreen");
 		StepUntil(() => GameResultData.mKill > 0, 20);
 		Assert.Equal(0, GlobalData.getMissionHandler().getMissionDataByID(11).getRecordCount());
+
+		// With no grenade left after the first wave, a grenade is given; once 10 zombies crowd in, the lesson points at it.
+		Host.Tap("GrenadeButton");
+		Host.Tap("GrenadeButton");
+		Host.Press("RightScreen");
+		StepUntil(() => Active("TalkLabel") && Text("TalkLabel") == GameProcess.LoadText(19), 90);
+		Assert.Equal(1, Player.mStat_Grenade);
+		Assert.True(GP.GetAliveEnemyCount() >= 10);
+		Host.Tap("TalkButton");
+		Host.Step();
+		Assert.Equal(GP.GetGrenadeButton().transform.position, Host.Find("Focus(Clone)").transform.position);
+		Host.Tap("FocusButton");
+		Assert.Equal(0, Player.mStat_Grenade);
+		Assert.False(GP.IsPause());
 	}
 
 	[Fact]
