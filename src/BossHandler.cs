@@ -1,8 +1,9 @@
 using System;
 
 /// <summary>
-/// The boss raid: a boss is on for the hour starting at each EventAlarmHandler.EVENT_HOUR. Keeps
-/// the level of the next boss, 1 for a new player.
+/// The boss raid: a boss is on for the hour starting at each EventAlarmHandler.EVENT_HOUR, and for
+/// the tutorial's boss steps (16 and 17), whose boss button and raid come at any hour. Keeps the
+/// level of the next boss, 1 for a new player.
 /// </summary>
 public class BossHandler
 {
@@ -10,6 +11,10 @@ public class BossHandler
 
 	public bool isBoss(long now_time)
 	{
+		int state = TutorialHandler.getInstance().getState();
+		if (state == 16 || state == 17)
+			return true;
+
 		int hour = DateTimeOffset.FromUnixTimeMilliseconds(now_time).ToLocalTime().Hour;
 		return Array.IndexOf(EventAlarmHandler.EVENT_HOUR, hour) >= 0;
 	}

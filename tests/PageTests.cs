@@ -205,6 +205,25 @@ public class PageTests
 	}
 
 	[Fact]
+	public void TheTutorialsBossStepHasItsBossAtAnyHour()
+	{
+		TestGame.NewSave();
+		TestGame.Start("Menu");
+		ToTitle();
+		EventAlarmHandler.EVENT_HOUR = new[] { (DateTime.Now.Hour + 1) % 24 };
+		for (int i = 0; i < 16; i++)
+			GlobalData.getTutorialHandler().setNextState();
+		Tap("TitleStartButton");
+
+		Assert.NotNull(Host.Find("BossButton"));
+		Tap("FocusButton");
+		Assert.NotNull(Host.Find("BossWindow(Clone)"));
+		Tap("FocusButton");
+		Assert.Equal("Load", Host.Loaded[Host.Loaded.Count - 1]);
+		Assert.Equal(GameDefine.GAMETYPE.BOSS, GameStartData.mGameType);
+	}
+
+	[Fact]
 	public void TheTutorialLeadsANewPlayerToStageZeroAndResumesAfterARestart()
 	{
 		TestGame.NewSave();
