@@ -34,6 +34,8 @@ public static class Program
 				default: Console.WriteLine("unknown command: " + words[0]); break;
 			}
 		}
+		if (Host.QuitRequested)
+			Host.Quit();
 		return 0;
 	}
 

@@ -10,8 +10,8 @@ public class BuffDebuff
 		DEBUFF_STUN,
 	}
 
-	// Frames each lasts, by BUFF_DEBUFF.
-	private static readonly int[] sLength = { 180, 240, 30, 300, 90 };
+	// Frames each lasts, by BUFF_DEBUFF; a stun ends before the tank's next blow a second later.
+	private static readonly int[] sLength = { 180, 240, 30, 300, 30 };
 
 	private BUFF_DEBUFF mType;
 	private int mFrame;

@@ -16,7 +16,7 @@ public class ConfirmWindowMgr : MonoBehaviour
 	public void set(string text, string sub_text, Action callback)
 	{
 		if (text != null)
-			MessageLabel.text = text;
+			MessageLabel.text = MenuString.replaceText(text);
 
 		SubLabel.gameObject.SetActive(sub_text != null);
 		SubLabel.text = sub_text;

@@ -283,6 +283,7 @@ public class MainHandlerMgr : MonoBehaviour
                                 if (!tutorial_handler.isTutorialEnd())
                                 {
                                     tutorial_handler.setNextState();
+                                    DataStoreHandler.save(null);
 
                                     if(tutorial_handler.getState() == 15)
                                     {

@@ -129,6 +129,13 @@ public class PopupWindowHandler
 			data.mWindow.GetComponent<ConfirmWindowMgr>().set(null, Weapon.GetWeaponName(data.iWeaponID), null);
 		else if (data.iWindowID == 13)
 			data.mWindow.GetComponentInChildren<MoreGameBGManager>().SetMoreGame();
+
+		// Level up (1), login reward (2), weapon unlocked (3) and attendance (6) show once: the flags
+		// taken down for them (attendance here) are saved, so the next start does not show them again.
+		if (data.iWindowID == 6)
+			GlobalData.getCardData().setAttendance(false);
+		if (data.iWindowID == 1 || data.iWindowID == 2 || data.iWindowID == 3 || data.iWindowID == 6)
+			DataStoreHandler.save();
 	}
 
 	private IEnumerator waitWindow(PopupWindowData data)

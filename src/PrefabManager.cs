@@ -21,10 +21,10 @@ public class PrefabManager
 		ZOMBIE_TANK,
 	}
 
-	// Values match the item ids of ItemDataUnit (1 health, 7 shield).
+	// Values match the item ids of ItemDataUnit (5 bullet time: the tutorial boss's bullet-time lesson waits for 3, 7 shield).
 	public enum ITEM
 	{
-		MED_KIT = 1,
+		MED_KIT = 5,
 		ARMOUR = 7,
 	}
 

@@ -100,7 +100,7 @@ public class WindowTests
 		{
 			missions = GlobalData.getMissionHandler();
 			missions.setRecordCount(26, 9, false);
-			GameStartData.mGameType = GameDefine.GAMETYPE.SURVIVAL;
+			GameStartDataMgr.set(GameDefine.GAMETYPE.SURVIVAL, 0, 0, false);
 			GameResultData.mResultCode = GameResultData.RESULTCODE.GAMEOVER;
 			GameResultData.mWave = 20;
 			GameResultData.mCombo = 5;
