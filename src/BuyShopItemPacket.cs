@@ -4,8 +4,6 @@
 /// </summary>
 public class BuyShopItemPacket
 {
-	private const long DAY = 86400000L;
-
 	public void send(int product_type, int index, bool b, DataQueue queue)
 	{
 		if (product_type == 3)
@@ -27,7 +25,7 @@ public class BuyShopItemPacket
 		}
 		else if (product_type == 21)
 		{
-			GlobalData.setMembershipExpiredDate(Times.getNowTime() + ChargeData.getSpecialDay(index) * DAY);
+			GlobalData.setMembershipExpiredDate(Times.getNowTime() + ChargeData.getSpecialDay(index) * Times.DAY);
 			GlobalData.setMembershipReceiveCount(0);
 			GlobalData.plusDiamondCount(ChargeData.getSpecialDiamond(index));
 		}

@@ -2,13 +2,11 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Player level and the progress to the next one, from the level point: every POINT_PER_LEVEL
+/// Player level and the progress to the next one, from the level point: every GlobalData.LEVEL_POINT
 /// points is a level, starting at level 1.
 /// </summary>
 public class LevelBarMgr : MonoBehaviour
 {
-	private const int POINT_PER_LEVEL = 1000;
-
 	[SerializeField] private Text LevelLabel;
 	[SerializeField] private Image ExpBar;
 
@@ -34,7 +32,7 @@ public class LevelBarMgr : MonoBehaviour
 	private void show()
 	{
 		long point = mLevelPoint.get();
-		LevelLabel.text = "Lv." + (1 + point / POINT_PER_LEVEL);
-		ExpBar.fillAmount = (float)(point % POINT_PER_LEVEL) / POINT_PER_LEVEL;
+		LevelLabel.text = "Lv." + (1 + point / GlobalData.LEVEL_POINT);
+		ExpBar.fillAmount = (float)(point % GlobalData.LEVEL_POINT) / GlobalData.LEVEL_POINT;
 	}
 }

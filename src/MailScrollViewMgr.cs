@@ -10,7 +10,6 @@ using UnityEngine.UI;
 public class MailScrollViewMgr : MonoBehaviour
 {
 	private const int ITEM_TYPE = 100;
-	private const long DAY = 86400000L;
 
 	[SerializeField] private GameObject Cell = null;
 
@@ -86,7 +85,7 @@ public class MailScrollViewMgr : MonoBehaviour
 			return;
 
 		int days = ChargeData.getSpecialDay (0);
-		int due = (int)System.Math.Min (days, (now - (expired - days * DAY)) / DAY + 1);
+		int due = (int)System.Math.Min (days, (now - (expired - days * Times.DAY)) / Times.DAY + 1);
 		MailSaveData mail = GlobalData.getMailData ();
 		for (int day = GlobalData.getMembershipReceiveCount (); day < due; day++) {
 			mail.add (ItemDefine.DIAMOND, ChargeData.getSpecialDiamondDaily (0));

@@ -5,6 +5,8 @@ using System;
 /// </summary>
 public class Times
 {
+	public const long DAY = 86400000L;
+
 	private static long mPauseTime;
 
 	public static long getNowTime()
