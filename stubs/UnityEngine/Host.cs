@@ -22,8 +22,8 @@ namespace UnityEngine
             set { resourcesPath = value; Resources.Clear(); }
         }
         public static bool QuitRequested { get; set; }
-        public static readonly List<string> Played = new List<string>(), Opened = new List<string>(), Loaded = new List<string>(), Logs = new List<string>();
-        static int playedSeen, openedSeen, loadedSeen, logsSeen;
+        public static readonly List<string> Played = new List<string>(), Opened = new List<string>(), Loaded = new List<string>(), Logs = new List<string>(), Notified = new List<string>();
+        static int playedSeen, openedSeen, loadedSeen, logsSeen, notifiedSeen;
         public static void Record(List<string> list, string s) => list.Add(s);
 
         // ---- state ----
@@ -41,8 +41,8 @@ namespace UnityEngine
             foreach (var r in roots.ToArray())
                 foreach (var g in r.Tree(true)) { g.destroyed = true; foreach (var c in g.comps) c.destroyed = true; }
             roots.Clear(); loads.Clear(); pendingDestroys.Clear(); Coroutines.running.Clear();
-            Played.Clear(); Opened.Clear(); Loaded.Clear(); Logs.Clear();
-            playedSeen = openedSeen = loadedSeen = logsSeen = 0;
+            Played.Clear(); Opened.Clear(); Loaded.Clear(); Logs.Clear(); Notified.Clear();
+            playedSeen = openedSeen = loadedSeen = logsSeen = notifiedSeen = 0;
             Random.InitState(0);
             frame = 0; now = 0; escapeFrame = -1; QuitRequested = false;
             Resources.Clear();
@@ -153,6 +153,7 @@ namespace UnityEngine
             Section(Opened, ref openedSeen, "opened: ");
             Section(Loaded, ref loadedSeen, "loaded: ");
             Section(Logs, ref logsSeen, "log: ");
+            Section(Notified, ref notifiedSeen, "notification ");
             return sb.ToString();
         }
 
