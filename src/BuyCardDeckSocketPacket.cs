@@ -6,7 +6,7 @@ public class BuyCardDeckSocketPacket
 	public BuyCardDeckSocketPacket() { }
 	public void send(int price_count, int price_type, int price, DataQueue queue)
 	{
-		string error	= BuyCardBoxSocketPacket.pay(price_type,price);
+		string error	= BuyItemPacket.pay(price_type,price);
 		if(error != null)
 		{
 			queue.Add(0);

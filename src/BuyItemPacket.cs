@@ -12,23 +12,33 @@ public class BuyItemPacket
 	{
 		int index = ItemDefine.getItemIndex(item_id);
 		ChargeUnit item = ChargeData.getItem();
-		int price_type = item.getPriceType(index);
 		int price = ItemDefine.isLevelItem(item_id) ? item.multiplePrice(index, level) : item.getPrice(index);
-		bool is_diamond = (price_type == 2);
-
-		if ((is_diamond ? GlobalData.getDiamondCount() : GlobalData.getCoinCount()) < price)
+		string error = pay(item.getPriceType(index), price);
+		if (error != null)
 		{
 			queue.Add(RESULT_SHORTAGE);
-			queue.Add(is_diamond ? MSG_SHORTAGE_DIAMOND : MSG_SHORTAGE_COIN);
+			queue.Add(error);
 			return;
 		}
+
+		GlobalData.getItemData().plusItemValue(item_id, 1);
+		DataStoreHandler.save();
+		queue.Add(ChargeData.CHARGE_SUCCESS);
+	}
+
+	/// <summary>
+	/// Takes the price in diamonds (ItemDefine.DIAMOND) or coins; answers null when paid, else the shortage message.
+	/// </summary>
+	public static string pay(int price_type, int price)
+	{
+		bool is_diamond = (price_type == ItemDefine.DIAMOND);
+		if ((is_diamond ? GlobalData.getDiamondCount() : GlobalData.getCoinCount()) < price)
+			return is_diamond ? MSG_SHORTAGE_DIAMOND : MSG_SHORTAGE_COIN;
 
 		if (is_diamond)
 			GlobalData.calDiamondCount(-price);
 		else
 			GlobalData.calCoinCount(-price);
-		GlobalData.getItemData().plusItemValue(item_id, 1);
-		DataStoreHandler.save();
-		queue.Add(ChargeData.CHARGE_SUCCESS);
+		return null;
 	}
 }

@@ -9,13 +9,13 @@ public class BuyShopItemPacket
 		if (product_type == 3)
 		{
 			ChargeUnit coin = ChargeData.getCoinShop();
-			if (GlobalData.getDiamondCount() < coin.getPrice(index))
+			string error = BuyItemPacket.pay(ItemDefine.DIAMOND, coin.getPrice(index));
+			if (error != null)
 			{
 				queue.Add(BuyItemPacket.RESULT_SHORTAGE);
-				queue.Add(BuyItemPacket.MSG_SHORTAGE_DIAMOND);
+				queue.Add(error);
 				return;
 			}
-			GlobalData.calDiamondCount(-coin.getPrice(index));
 			GlobalData.calCoinCount(coin.getPriceCount(index) + coin.getBonus(index));
 		}
 		else if (product_type == 2)

@@ -5,6 +5,7 @@
 public class ItemDefine
 {
 	public const int DIAMOND = 2;
+	public const int COIN = 3;
 
 	public const int ITEM_COUNT = 9;
 	public const int MAX_LEVEL = 1000;

@@ -59,7 +59,7 @@ public class LotteryWindowMgr : MonoBehaviour
 	void buyCard(int index,bool premium)
 	{
 		int price_type	= ChargeData.getGacha().getPriceType(index);
-		string error	= BuyCardBoxSocketPacket.pay(price_type,ChargeData.getGacha().getPrice(index));
+		string error	= BuyItemPacket.pay(price_type,ChargeData.getGacha().getPrice(index));
 		if(error == null)
 		{
 			drawCard(premium);

@@ -84,14 +84,13 @@ public class WeaponMgr : MonoBehaviour
 		if (!unit_data.isOpen() || unit_data.isDoingLevelUp() || unit_data.getLevel() >= WeaponDefine.MAX_LEVEL)
 			return;
 
-		int price = getLevelUpPrice(unit_data);
-		if (GlobalData.getCoinCount() < price)
+		string error = BuyItemPacket.pay(ItemDefine.COIN, getLevelUpPrice(unit_data));
+		if (error != null)
 		{
-			showShortage(BuyItemPacket.MSG_SHORTAGE_COIN, 2);
+			showShortage(error, 2);
 			return;
 		}
 
-		GlobalData.calCoinCount(-price);
 		unit_data.setLevelUpEndTime(Times.getNowTime() + WeaponDefine.getLevelUpTime(unit_data.getID(), unit_data.getLevel() + 1));
 		DataStoreHandler.save();
 

@@ -41,11 +41,9 @@ public class WeaponUnlockHandler
 	/// </summary>
 	public bool buy(int index)
 	{
-		int price = ChargeData.getWeaponUnlock().getPrice(index);
-		if (GlobalData.getDiamondCount() < price)
+		if (BuyItemPacket.pay(ItemDefine.DIAMOND, ChargeData.getWeaponUnlock().getPrice(index)) != null)
 			return false;
 
-		GlobalData.calDiamondCount(-price);
 		unlock(index);
 		DataStoreHandler.save();
 		return true;

@@ -53,7 +53,7 @@ public class CardTests
 		Tap("SlotBoard_1");
 		Assert.Equal("Diamond x 200", Text("Icon"));
 		Tap("YesButton");
-		Assert.Equal("Not enough diamonds. Buy more in the shop?", Text("Message"));
+		Assert.Equal(BuyItemPacket.MSG_SHORTAGE_DIAMOND, Text("Message"));
 		Assert.Equal(1, Cards.getBoxSlotCount());
 		Tap("NoButton");
 
@@ -147,7 +147,7 @@ public class CardTests
 		Host.Seconds(3);
 		Tap("PlusButton");
 		Tap("YesButton");
-		Assert.Equal("Not enough diamonds. Buy more in the shop?", Text("Message"));
+		Assert.Equal(BuyItemPacket.MSG_SHORTAGE_DIAMOND, Text("Message"));
 		Assert.Equal(28, Cards.getDeckSlotCount());
 		Assert.Equal(50, GlobalData.getDiamondCount());
 
@@ -204,7 +204,7 @@ public class CardTests
 		Assert.Null(Host.Find("LevelUpEvent"));
 
 		Tap("CoinButton");
-		Assert.Equal("Not enough coins. Buy more in the shop?", Text("Message"));
+		Assert.Equal(BuyItemPacket.MSG_SHORTAGE_COIN, Text("Message"));
 		Assert.Equal(5000, GlobalData.getCoinCount());
 	}
 }
