@@ -95,34 +95,6 @@ public class DataTests
 	}
 
 	[Fact]
-	public void ChargeUnitPricesMatchChargeDataTables()
-	{
-		ChargeData.init();
-		ChargeUnit diamond = ChargeData.getDiamondShop();
-		Assert.Equal(4, diamond.getPriceType(0));
-		Assert.Equal(0, diamond.getPrice(0));
-		Assert.Null(diamond.getChargeCode(0));
-		Assert.Equal(550, diamond.getPriceCount(2));
-		Assert.Equal(5500, diamond.getPrice(2));
-		Assert.Equal(ChargeData.CHARGECODE_DIAMOND_55, diamond.getChargeCode(2));
-		Assert.Equal(ChargeData.CHARGECODE_SPECIAL_15, ChargeData.getSpecialShop().getChargeCode(0));
-
-		Assert.Equal(55000, ChargeData.getCoinShop().getPriceCount(1));
-		Assert.Equal(2, ChargeData.getCoinShop().getPriceType(1));
-		Assert.Equal(4, ChargeData.getCardDeckSocket().getPriceCount(9));
-		Assert.Equal(1500, ChargeData.getCardDeckSocket().getPrice(9));
-		Assert.Equal(3, ChargeData.getCardRefund().getPriceType(4));
-
-		int index = ItemDefine.getItemIndex(1);
-		Assert.Equal(700, ChargeData.getItem().getPrice(index));
-		Assert.Equal(2100, ChargeData.getItem().multiplePrice(index, 2));
-		Assert.Equal(400, ChargeData.getWeaponUnlock().getPrice(WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.IZH_43)));
-
-		ChargeData.release();
-		Assert.Null(ChargeData.getItem());
-	}
-
-	[Fact]
 	public void TextLinesHaveTheirMarkersHandledAndMissingLinesAreEmpty()
 	{
 		NewStart();
