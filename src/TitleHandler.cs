@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Title page. Its start signs in when the player asked for it and notes whether that failed, closes the page and lets the main
+/// Title page. Its start notes whether the player asked to sign in and is not signed in, closes the page and lets the main
 /// handler go on to the menus.
 /// </summary>
 public class TitleHandler : MonoBehaviour
