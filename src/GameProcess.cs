@@ -1100,7 +1100,7 @@ public class GameProcess : MonoBehaviour
 		GameResultData.mBossMaxHp = 0;
 
 		// 꾸러미 보상.
-        if (GameStartData.mStagePlayCount == 0)
+        if (GameStartData.mGameType == GameDefine.GAMETYPE.STAGE && GameStartData.mStagePlayCount == 0)
 		{
 			int rewardType = StageDefine.getRewardType(GameStartData.mAreaIndex, GameStartData.mStageIndex);
 			int rewardCount = StageDefine.getRewardCount(GameStartData.mAreaIndex, GameStartData.mStageIndex);
@@ -2515,8 +2515,11 @@ public class GameProcess : MonoBehaviour
 			MissionAddCount(mh, 25, headshotcombo);
 		}
 
-        MissionAddCount(mh, 23);
-        MissionAddCount(mh, 17);
+        if (enemydie)
+        {
+            MissionAddCount(mh, 23);
+            MissionAddCount(mh, 17);
+        }
 
         if (weaponid != PrefabManager.WEAPON.GRENADE &&
 			weaponid != PrefabManager.WEAPON.BARREL &&

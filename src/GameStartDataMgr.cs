@@ -6,6 +6,10 @@ using System.Collections.Generic;
 /// </summary>
 public class GameStartDataMgr
 {
+	// The critical and exp up items add these percents to the critical chance and the exp of the game that uses one.
+	public const float CRITICAL_ITEM = 10f;
+	public const float EXP_UP_ITEM = 50f;
+
 	public static void set(GameDefine.GAMETYPE game_type, int area_index, int stage_index, bool is_auto)
 	{
 		GameStartData.mInit = true;
@@ -29,7 +33,7 @@ public class GameStartDataMgr
 	/// <summary>
 	/// The player's stats at the player's level; the health and power items add 1% stamina and
 	/// attack per level and the point item 1% points per level. Grenades, bullet times and
-	/// shields come from the saved items.
+	/// shields come from the saved items; a critical and an exp up item in stock are used.
 	/// </summary>
 	private static GameStartDataPlayer makePlayer()
 	{
@@ -37,15 +41,20 @@ public class GameStartDataMgr
 		ItemDataUnit item = GlobalData.getItemData();
 		int level = GlobalData.getLevel();
 		return new GameStartDataPlayer("PLAYER", player.GetPlayerIdx(),
-			player.GetStat_Attack(level) * (1 + item.get(2) / 100f), player.GetStat_Defense(level), 3000f * (1 + item.get(1) / 100f),
-			player.GetStat_Recovery(level), player.GetStat_Resistance(level), player.GetStat_Critial(level), player.GetStat_Pierce(level),
-			player.GetStat_ExpUp(level), player.GetStat_ScoreUp(level) + item.get(3),
+			player.GetStat_Attack(level) + item.get(2), player.GetStat_Defense(level), 3000f * (1 + item.get(1) / 100f),
+			player.GetStat_Recovery(level), player.GetStat_Resistance(level), player.GetStat_Critial(level) + (useItem(8) ? CRITICAL_ITEM : 0), player.GetStat_Pierce(level),
+			player.GetStat_ExpUp(level) + (useItem(9) ? EXP_UP_ITEM : 0), player.GetStat_ScoreUp(level) + item.get(3),
 			item.get(4), item.get(5), item.get(7));
 	}
 
+	/// <summary>
+	/// The brought weapons at their levels; a magazine item in stock is used and gives each weapon
+	/// with a bullet reserve one more magazine.
+	/// </summary>
 	private static GameStartDataWeapon[] makeWeapon()
 	{
 		WeaponSaveData weapon_handler = GlobalData.getWeaponHandler();
+		bool magazine = useItem(6);
 		List<GameStartDataWeapon> list = new List<GameStartDataWeapon>();
 		for (int i = 0; i < weapon_handler.getWeaponCount(); i++)
 		{
@@ -54,9 +63,24 @@ public class GameStartDataMgr
 				continue;
 			Weapon weapon = PrefabManager.GetInstance().GetWeaponPrefab(unit.getID()).GetComponent<Weapon>();
 			int level = unit.getLevel();
-			list.Add(new GameStartDataWeapon(unit.getID(), weapon.GetStat_Attack(level), weapon.GetStat_Cooldown(level), weapon.GetStat_Magazine(level), weapon.GetStat_Reload(level), weapon.GetStat_Bullet(level), weapon.GetStat_Critical(level), weapon.GetStat_Pierce(level), weapon.GetStat_Accuracy(level), weapon.GetStat_Multishot(level), unit.getDurability()));
+			float bullet = weapon.GetStat_Bullet(level);
+			if (magazine && bullet >= 0)
+				bullet += weapon.GetStat_Magazine(level);
+			list.Add(new GameStartDataWeapon(unit.getID(), weapon.GetStat_Attack(level), weapon.GetStat_Cooldown(level), weapon.GetStat_Magazine(level), weapon.GetStat_Reload(level), bullet, weapon.GetStat_Critical(level), weapon.GetStat_Pierce(level), weapon.GetStat_Accuracy(level), weapon.GetStat_Multishot(level), unit.getDurability()));
 		}
 		return list.ToArray();
+	}
+
+	/// <summary>
+	/// Uses one of a counted item for this game if one is in stock.
+	/// </summary>
+	private static bool useItem(int item_id)
+	{
+		ItemDataUnit item = GlobalData.getItemData();
+		if (item.get(item_id) <= 0)
+			return false;
+		item.calItemValue(item_id, -1);
+		return true;
 	}
 
 	/// <summary>

@@ -202,6 +202,7 @@ public class Player : MonoBehaviour
 		if (mStat_Shield > 0 && b == false)
 		{
 			mStat_Shield--;
+			GlobalData.getItemData().calItemValue(7, -1);
 			gp.UpdateShieldCount();
 			gp.GetShieldEffect().SetActive(true);
 			mShieldEffectFrame = SHIELD_EFFECT_FRAME;

@@ -71,9 +71,12 @@ public class GameTests
 		Assert.False(Active("Continue MainMenu"));
 
 		long coin = GlobalData.getCoinCount();
+		int earned = GameResultData.mCoin;
 		Assert.True(Host.Tap("ResultButton"));
 		Host.Step();
 		Assert.Equal(GameResultData.mKill.ToString(), Text("SimpleKill"));
+		// No first-clear reward outside a stage.
+		Assert.Equal(earned.ToString(), Text("SimpleCoin"));
 		BackToMenu("XButton");
 		Assert.True(GlobalData.getCoinCount() > coin);
 	}

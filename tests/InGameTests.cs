@@ -30,8 +30,8 @@ public class InGameTests
 		StepUntil(() => GP.GetPlayer() != null, 1);
 	}
 
-	// A game started from the main menu with the saved items given.
-	private static void StartFromMenu(GameDefine.GAMETYPE type, bool tutorialEnd, int grenades = 0, int diamonds = 0)
+	// A game started from the main menu with the saved items given (and what stock sets in the save).
+	private static void StartFromMenu(GameDefine.GAMETYPE type, bool tutorialEnd, int grenades = 0, int diamonds = 0, Action stock = null)
 	{
 		TestGame.NewSave();
 		TestGame.Start("Menu");
@@ -40,6 +40,7 @@ public class InGameTests
 			GlobalData.getTutorialHandler().setNextState();
 		GlobalData.getItemData().calItemValue(4, grenades);
 		GlobalData.calDiamondCount(diamonds);
+		stock?.Invoke();
 		Host.Tap("TitleStartButton");
 		Host.Step();
 		for (int i = 0; i < 5 && PopupWindowHandler.getInstance().isShowing(); i++)
@@ -87,9 +88,10 @@ public class InGameTests
 	[Fact]
 	public void ShieldThenBleedingFromAZombieHit()
 	{
-		StartFromMenu(GameDefine.GAMETYPE.STAGE, true);
-		Player.AddShield(1);
+		StartFromMenu(GameDefine.GAMETYPE.STAGE, true, 0, 0, () => GlobalData.getItemData().calItemValue(7, 1));
+		Assert.Equal(1, Player.mStat_Shield);
 		StepUntil(() => Player.mStat_Shield == 0, 20);
+		Assert.Equal(0, GlobalData.getItemData().get(7));
 		Assert.True(Active("ShieldEffect"));
 		Assert.Null(Player.GetBuffDebuff(BuffDebuff.BUFF_DEBUFF.DEBUFF_DAMAGE));
 		Host.Seconds(0.5f);
@@ -171,9 +173,33 @@ public class InGameTests
 	{
 		StartFromMenu(GameDefine.GAMETYPE.STAGE, true);
 		Host.Press("RightScreen");
-		StepUntil(() => GameResultData.mKill > 0, 20);
+		StepUntil(() => GameResultData.mKill > 0 && GameResultData.mHeadShot > 0, 20);
 		Assert.Equal(GameResultData.mKill, GlobalData.getMissionHandler().getMissionDataByID(11).getRecordCount());
+		// The kill missions count kills, not headshots.
+		Assert.Equal(GameResultData.mKill, GlobalData.getMissionHandler().getMissionDataByID(17).getRecordCount());
+		Assert.Equal(GameResultData.mKill, GlobalData.getMissionHandler().getMissionDataByID(23).getRecordCount());
 		Assert.Equal(0, GlobalData.getMissionHandler().getMissionDataByID(12).getRecordCount());
+	}
+
+	[Fact]
+	public void PowerMagazineCriticalAndExpUpHoldForTheGame()
+	{
+		StartFromMenu(GameDefine.GAMETYPE.STAGE, true, 0, 0, () =>
+		{
+			foreach (int id in new[] { 2, 6, 8, 9 })
+				GlobalData.getItemData().calItemValue(id, id == 2 ? 500 : 2);
+			WeaponDataUnit uzi = GlobalData.getWeaponHandler().getWeaponDataByID(PrefabManager.WEAPON.UZI);
+			uzi.setLevel(1);
+			uzi.setBring(true);
+		});
+		// Power Lv.500 adds 500% attack at level 1; one magazine, critical and exp up item is used.
+		Assert.Equal(new[] { 500, 1, 1, 1 }, new[] { 2, 6, 8, 9 }.Select(GlobalData.getItemData().get));
+		Assert.Equal(500f, GameStartData.mPlayer.Attack);
+		Assert.Equal(Player.GetStat_Critial(1) + GameStartDataMgr.CRITICAL_ITEM, GameStartData.mPlayer.Critical);
+		Assert.Equal(GameStartDataMgr.EXP_UP_ITEM, GameStartData.mPlayer.ExpUp);
+		// The UZI's 300 bullets at level 1 and one more magazine of 30.
+		WeaponData uzi = Player.GetWeaponDataList().First(w => w.mWeaponIdx == PrefabManager.WEAPON.UZI);
+		Assert.Equal(330, uzi.mMagazine + uzi.mLeftBullet);
 	}
 
 	[Fact]
@@ -284,6 +310,9 @@ public class InGameTests
 		Player.Damage(GameProcess.MAX_DAMAGE, true);
 		Assert.True(Host.Tap("ResultButton"));
 		Assert.False(Active("SimpleAdButton"));
+		// The HUD is hidden behind the result, so Escape opens no pause menu.
+		Host.KeyEscape();
+		Assert.False(Active("GameMenu"));
 		long coin = GlobalData.getCoinCount();
 
 		GP.OnGameClear_Ad();

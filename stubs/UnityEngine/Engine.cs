@@ -119,10 +119,14 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         internal Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        // What the animation of a bool does here, as the view declares it: the bool showBool shows and hides the group shows.
+        [SerializeField] string showBool = null;
+        [SerializeField] CanvasGroup shows = null;
         public void SetTrigger(string name) => Host.Played.Add("anim " + name);
         public void SetBool(string name, bool value)
         {
             bools[name] = value;
+            if (name == showBool && shows != null) { shows.alpha = value ? 1 : 0; shows.blocksRaycasts = value; }
             Host.Played.Add("anim " + name + "=" + (value ? "true" : "false"));
         }
     }
