@@ -55,6 +55,10 @@ public class ChargeData
 	public const int SPECIAL_15_EXP_UP_DAILY	= 7;
 	public const int SPECIAL_15_AUTOPLAY_DAILY		= 5;
 
+	// The first start of each day pays these: the login reward in coins, the attendance reward in card tickets.
+	public const int LOGIN_REWARD_COIN			= 500;
+	public const int ATTENDANCE_REWARD_TICKET	= 1;
+
 	// ==================================================================================
 	// 기본데이터
 	private static ChargeUnit mSpecialShop;

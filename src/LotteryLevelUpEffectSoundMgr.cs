@@ -8,9 +8,9 @@ public class LotteryLevelUpEffectSoundMgr : MonoBehaviour
         gameObject.SetActive(false);
     }
     /// <summary>
-    /// Deferred by Awake's deactivation; plays on first reactivation only.
+    /// Deferred by Awake's deactivation; plays each time the effect is turned on.
     /// </summary>
-    void Start()
+    void OnEnable()
     {
         GlobalData.getOptionData().playEffect(MenuSound.SOUND.SOUND_GACHA);
     }

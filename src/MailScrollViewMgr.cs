@@ -77,7 +77,7 @@ public class MailScrollViewMgr : MonoBehaviour
 	/// The membership started its length in days before it expires; each started day not yet
 	/// received brings ChargeData's daily gifts.
 	/// </summary>
-	private static void receiveMembershipGift ()
+	public static void receiveMembershipGift ()
 	{
 		long now = Times.getNowTime ();
 		long expired = GlobalData.getMembershipExpiredDate ();

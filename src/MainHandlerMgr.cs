@@ -246,6 +246,7 @@ public class MainHandlerMgr : MonoBehaviour
                     {
                         GlobalData.getOptionData().playBGM();
 
+                        MailScrollViewMgr.receiveMembershipGift();
                         makeTopMenu(0);
 
                         makeMainMenu();
@@ -278,12 +279,15 @@ public class MainHandlerMgr : MonoBehaviour
                             else
                                 DataStoreHandler.save(null);
 
+                            updateTopMenu();
+
                             if (tutorial_handler != null)
                             {
                                 if (!tutorial_handler.isTutorialEnd())
                                 {
                                     tutorial_handler.setNextState();
                                     DataStoreHandler.save(null);
+                                    GameStartData.mGameType = GameDefine.GAMETYPE.NONE;
 
                                     if(tutorial_handler.getState() == 15)
                                     {
@@ -294,8 +298,6 @@ public class MainHandlerMgr : MonoBehaviour
                                     return;
                                 }
                             }
-
-                            updateTopMenu();
                         }
 
                         MainMenuPopupWindowScheduler.doPopupWindowScheduler();
@@ -309,6 +311,8 @@ public class MainHandlerMgr : MonoBehaviour
                                 makeReviewWindow();
                             }
                         }
+
+                        GameStartData.mGameType = GameDefine.GAMETYPE.NONE;
                     
                     }
                 }

@@ -51,6 +51,7 @@ public class MainMenuPopupWindowScheduler
 			doFirst();
 		}
 		doMenu();
+		MainHandlerMgr.getInstance().updateTopMenu();
 	}
 	
 	private static void doFirst()
@@ -63,11 +64,13 @@ public class MainMenuPopupWindowScheduler
             if (GlobalData.isRecvLoginReward() == true)
 		    {
 			    GlobalData.setRecvLoginReward(false);
+			    GlobalData.calCoinCount(ChargeData.LOGIN_REWARD_COIN);
 			    PopupWindowHandler.getInstance().addWindow(new PopupWindowData(2));
 		    }
 
 		    if (GlobalData.getCardData().isAttendance() == true)
 		    {
+			    GlobalData.addCardTicketCount(ChargeData.ATTENDANCE_REWARD_TICKET);
 			    PopupWindowData window_data = new PopupWindowData(ID_ATTENDANCE_WINDOW);
 			    PopupWindowHandler.getInstance().addWindow(window_data, (window) => { window.GetComponent<RewardListWindowMgr>().set(RewardListWindowMgr.REWARDLIST_TYPE.ATTENDANCE, RewardListWindowMgr.OPEN_TYPE.MISSION, () => {});});
 		    }
@@ -84,8 +87,8 @@ public class MainMenuPopupWindowScheduler
 	{
 		if (GlobalData.isLevelUp() == true)
 		{
-			PopupWindowHandler.getInstance().addWindow(new PopupWindowData(1));
 			GlobalData.setLevelUp(false);
+			PopupWindowHandler.getInstance().addWindow(new PopupWindowData(1));
 		}
 		
 		checkUnlockWeapon();
@@ -111,6 +114,7 @@ public class MainMenuPopupWindowScheduler
 		if (GlobalData.isRecvLoginReward() == true)
 		{
 			GlobalData.setRecvLoginReward(false);
+			GlobalData.calCoinCount(ChargeData.LOGIN_REWARD_COIN);
 			PopupWindowHandler.getInstance().addWindow(new PopupWindowData(2));
 		}
 
@@ -168,6 +172,7 @@ public class MainMenuPopupWindowScheduler
                     (stage_handler.getRewardAreaIndex() == rank_area_index && 
                     stage_handler.getRewardStageIndex() != rank_stage_index + 1))
                 {
+                    stage_handler.setRewardIndex(rank_area_index, rank_stage_index + 1);
                     PopupWindowHandler.getInstance().addWindow(new PopupWindowData(4));
                 }
             }

@@ -124,17 +124,21 @@ public class PopupWindowHandler
 
 	private void setWindow(PopupWindowData data)
 	{
-		// Weapon unlocked (3) names its weapon; the more-games page (13) takes its background.
+		// Weapon unlocked (3) names its weapon, the login reward (2) its coins; the more-games page (13)
+		// takes its background.
 		if (data.iWindowID == 3)
 			data.mWindow.GetComponent<ConfirmWindowMgr>().set(null, Weapon.GetWeaponName(data.iWeaponID), null);
+		else if (data.iWindowID == 2)
+			data.mWindow.GetComponent<ConfirmWindowMgr>().set(null, MenuString.getAssetString(3, ChargeData.LOGIN_REWARD_COIN), null);
 		else if (data.iWindowID == 13)
 			data.mWindow.GetComponentInChildren<MoreGameBGManager>().SetMoreGame();
 
-		// Level up (1), login reward (2), weapon unlocked (3) and attendance (6) show once: the flags
-		// taken down for them (attendance here) are saved, so the next start does not show them again.
+		// Level up (1), login reward (2), weapon unlocked (3), stage reward (4) and attendance (6) show
+		// once: the flags taken down for them (attendance here) are saved, so the next start does not
+		// show them again.
 		if (data.iWindowID == 6)
 			GlobalData.getCardData().setAttendance(false);
-		if (data.iWindowID == 1 || data.iWindowID == 2 || data.iWindowID == 3 || data.iWindowID == 6)
+		if (data.iWindowID == 1 || data.iWindowID == 2 || data.iWindowID == 3 || data.iWindowID == 4 || data.iWindowID == 6)
 			DataStoreHandler.save();
 	}
 

@@ -1,8 +1,9 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
-/// Reward list shown on opening (attendance); its message is the view's own. OK runs the callback
-/// and closes the window.
+/// Reward list shown on opening (attendance); its message is the view's own, its sub message the
+/// attendance reward. OK runs the callback and closes the window.
 /// </summary>
 public class RewardListWindowMgr : MonoBehaviour
 {
@@ -18,10 +19,13 @@ public class RewardListWindowMgr : MonoBehaviour
 		ATTENDANCE,
 	}
 
+	[SerializeField] private Text SubLabel;
+
 	private OnWindowClose mCallback;
 
 	public void set(RewardListWindowMgr.REWARDLIST_TYPE type, RewardListWindowMgr.OPEN_TYPE open_type, RewardListWindowMgr.OnWindowClose callback)
 	{
+		SubLabel.text = MenuString.getAssetString(17, ChargeData.ATTENDANCE_REWARD_TICKET);
 		mCallback = callback;
 	}
 

@@ -30,7 +30,7 @@ public class WindowTests
 	}
 
 	// A player past the tutorial on the main menu, with the start's popups answered.
-	private static void ToMenu(bool new_save = true, Action at_title = null)
+	private static void ToMenu(bool new_save = true, Action at_title = null, bool close = true)
 	{
 		if (new_save)
 			TestGame.NewSave();
@@ -43,7 +43,8 @@ public class WindowTests
 			GlobalData.getTutorialHandler().setNextState();
 		at_title?.Invoke();
 		Tap("TitleStartButton");
-		CloseConfirms();
+		if (close)
+			CloseConfirms();
 		Assert.True(Active("MainMenu(Clone)"));
 	}
 
@@ -133,6 +134,73 @@ public class WindowTests
 		ToMenu(false);
 		Tap("MailButton");
 		Assert.Equal(9, GlobalData.getMailData().getCount());
+	}
+
+	// Stage 3 cleared for 127 coins and half a level, at level 2: back in the menu, then again after a restart
+	// (leveling up), then a restart: each game is paid once and each window shows once.
+	[Fact]
+	public void AStageGameIsPaidOnceAndItsWindowsShowOnce()
+	{
+		Action stage_3 = () =>
+		{
+			for (int i = 0; i < 3; i++)
+				GlobalData.getStageHandler().getStageData(0, i).init(1, 0, 1, 0);
+			GameStartDataMgr.set(GameDefine.GAMETYPE.STAGE, 0, 3, false);
+			GameResultData.mResultCode = GameResultData.RESULTCODE.GAMECLEAR;
+			GameResultData.mCoin = 127;
+			GameResultData.mScore = GlobalData.LEVEL_POINT / 2;
+		};
+		ToMenu(true, () =>
+		{
+			GlobalData.setRecvLoginReward(false);
+			GlobalData.getCardData().setAttendance(false);
+			GlobalData.calLevelPoint(GlobalData.LEVEL_POINT);
+			GlobalData.setLevelUp(false);
+			stage_3();
+		}, false);
+		Assert.True(Active("WeaponUnlockWindow(Clone)"));
+		Tap("OKButton");
+		Assert.True(Active("StageRewardWindow(Clone)"));
+		Tap("OKButton");
+		Assert.Equal(127, GlobalData.getCoinCount());
+
+		Tap("OptionButton");
+		Tap("LeaderboardButton");
+		Tap("YesButton");
+		Tap("TitleStartButton");
+		Assert.Equal(127, GlobalData.getCoinCount());
+		Assert.False(PopupWindowHandler.getInstance().isShowing());
+
+		ToMenu(false, stage_3, false);
+		Assert.Equal(254, GlobalData.getCoinCount());
+		Assert.True(Active("LevelUpWindow(Clone)"));
+		Tap("OKButton");
+		Assert.False(PopupWindowHandler.getInstance().isShowing());
+
+		ToMenu(false, null, false);
+		Assert.False(PopupWindowHandler.getInstance().isShowing());
+	}
+
+	[Fact]
+	public void TheFirstStartOfADayPaysTheLoginAndAttendanceRewards()
+	{
+		ToMenu(true, null, false);
+		Assert.Equal("Coin x 500", Text("LoginRewardWindow(Clone)", "SubMessage"));
+		Tap("OKButton");
+		Assert.Equal("Card Ticket x 1", Text("RewardListWindow(Clone)", "SubMessage"));
+		Tap("OKButton");
+		Assert.Equal(500, GlobalData.getCoinCount());
+		Assert.Equal(1, GlobalData.getCardTicketCount());
+		Host.Seconds(2);
+		Assert.Equal("500", Text("TopMenu(Clone)", "CoinLabel"));
+	}
+
+	[Fact]
+	public void MembershipGiftsDueAtTheStartShowTheMailMark()
+	{
+		ToMenu(true, () => GlobalData.setMembershipExpiredDate(Times.getNowTime() + 14 * 86400000L - 60000));
+		Assert.Equal(10, GlobalData.getMailData().getCount());
+		Assert.True(Mark("MailButton"));
 	}
 
 	[Fact]
