@@ -279,8 +279,6 @@ public class MainHandlerMgr : MonoBehaviour
                             else
                                 DataStoreHandler.save(null);
 
-                            updateTopMenu();
-
                             if (tutorial_handler != null)
                             {
                                 if (!tutorial_handler.isTutorialEnd())
@@ -295,6 +293,7 @@ public class MainHandlerMgr : MonoBehaviour
                                         getInstance().gameObject.GetComponent<WeaponTimerHandler>().levelupProc(GlobalData.getWeaponHandler().getWeaponDataByID(weapon_id));
                                     }
 
+                                    updateTopMenu();
                                     return;
                                 }
                             }
