@@ -216,6 +216,7 @@ public class CardDeckMgr : MonoBehaviour, YesNoWindowListener
 			packet.send(iSellCardID,queue);
 			Destroy(mSellCardWindow);
 			mMainHandler.updateTopMenu();
+			setCardCount();
 			// Selling the equipped card also empties the slot, so the slot never points to a sold
 			// card.
 			if(iSellCardID == iEquipCardID)

@@ -94,11 +94,12 @@ public class CardDeckScrollViewMgr : TableViewController<CardDeckCellData>, Deck
 	/// </summary>
 	public void clickCard(int deck_index)
 	{
+		bool dark	= tableData[deck_index].isDark;
 		if(mDeckWindow != null)
 		{
 			closeDeckWindow();
 		}
-		if(tableData[deck_index].isDark == false)
+		if(dark == false)
 		{
 			readyOpenDeckWindow(deck_index);
 			makeDeckWindow(deck_index);

@@ -34,7 +34,8 @@ public class CharacterBoardMgr : ViewController, IBeginDragHandler, IDragHandler
 	{
 		iPlayerID	= player_id;
 
-		Destroy(mCurrentPlayer);
+		if (mCurrentPlayer != null)
+			Destroy(mCurrentPlayer.gameObject);
 		mCurrentPlayer = Instantiate(PlayerRectPrefab, transform);
 		mCurrentPlayer.gameObject.SetActive(true);
 		mCurrentPlayer.GetComponent<PlayerRectMgr>().setPlayer(iPlayerID);
@@ -42,9 +43,11 @@ public class CharacterBoardMgr : ViewController, IBeginDragHandler, IDragHandler
 		player_offsetMin = mCurrentPlayer.CachedRectTransform.offsetMin;
 		player_offsetMax = mCurrentPlayer.CachedRectTransform.offsetMax;
 
-		// Setting -1 first makes setWeaponIndex record -1 as the previous index, so the first
-		// setWeaponState always refreshes the select dot.
+		// Setting -1 and NONE first makes setWeaponIndex and setWeaponIDByIndex record them as the
+		// previous values, so the first setWeaponState always refreshes the select dot and equips
+		// the new model.
 		iWeaponIndex = -1;
+		iWeaponID = PrefabManager.WEAPON.NONE;
 		setWeaponIndex(0);
 
 		setShow(true);
@@ -201,7 +204,7 @@ public class CharacterBoardMgr : ViewController, IBeginDragHandler, IDragHandler
 				}
 				else if (left_repair_time > 0)
 				{
-					if (left_repair_time < left_levelup_time || left_levelup_time == 0)
+					if (left_repair_time <= left_levelup_time || left_levelup_time == 0)
 					{
 						status_text = string.Format("\n<color=#ff0000ff>Repair Finish After {0}</color>", StaticTools.getTimeString(left_repair_time));
 					}

@@ -922,8 +922,8 @@ public class ChargeData
 
 		if (mWeaponLevelUp != null)
 		{
-			// This loop relies on iWeaponCount still holding the size mWeaponLevelUp was created
-			// with.
+			// This loop and the next rely on iWeaponCount still holding the size the weapon tables
+			// were created with.
 			for (int i = 0; i < iWeaponCount; ++i)
 			{
 				if (mWeaponLevelUp[i] != null)
@@ -934,6 +934,21 @@ public class ChargeData
 			}
 			mWeaponLevelUp = null;
 		}
+
+		if (mWeaponClassUp != null)
+		{
+			for (int i = 0; i < iWeaponCount; ++i)
+			{
+				if (mWeaponClassUp[i] != null)
+				{
+					mWeaponClassUp[i].release();
+					mWeaponClassUp[i] = null;
+				}
+			}
+			mWeaponClassUp = null;
+		}
+		// The two weapon tables are gone, so their getters' bounds now take no index.
+		iWeaponCount = 0;
 		
 		if (mWeaponUnlock != null)
 		{

@@ -315,10 +315,9 @@ public class GameProcess : MonoBehaviour
 			return;
 		}
 
-        // A home-screen pause during live play opens the game menu instead of a silent pause,
-        // unless the tutorial is running. A null player counts as HP 0, which still passes the >=
-        // 0 test.
-        if ((mPlayerScript == null ? 0.0f : mPlayerScript.GetHp()) >= 0.0f && pause && mPause == false && mGameState == GAMESTATE.PLAY && mGameResult.gameObject.activeSelf == false && mGameOver.gameObject.activeSelf == false)
+        // A home-screen pause during live play with the player alive opens the game menu instead of
+        // a silent pause, unless the tutorial is running. A null player counts as HP 0.
+        if ((mPlayerScript == null ? 0.0f : mPlayerScript.GetHp()) > 0.0f && pause && mPause == false && mGameState == GAMESTATE.PLAY && mGameResult.gameObject.activeSelf == false && mGameOver.gameObject.activeSelf == false)
 		{
 			if (GameStartData.mTutorial == false || mTutorialEnd == true)
 			{
@@ -1766,9 +1765,7 @@ public class GameProcess : MonoBehaviour
 			case Spark.TYPE.CRITICAL:
 				scale *= PRESENT_CARD_SCALE;
 				force *= 1.2f;
-				// This scaled count is not used by the loop below, which runs on adjustedCount
-				// computed earlier.
-				count = (int) (count * PRESENT_CARD_SCALE);
+				adjustedCount = Mathf.Min((int) (adjustedCount * PRESENT_CARD_SCALE), maxCount);
 
 				color = new Color(1f, 0f, 0f);
 				break;

@@ -387,9 +387,7 @@ public class ItemMgr : TimerMonoBehaviour, YesNoWindowListener, TimerListener
         Destroy(mEffect);
         Transform transform = mItem[item_index].transform;
         Vector3 position = transform.position;
-        // Writing the position back moves the button itself to z 0, not only the effect.
         position.z = 0;
-        transform.position = position;
         mEffect = Instantiate(EffectPrefab, position, transform.rotation);
     }
 

@@ -1032,6 +1032,7 @@ public class MainHandlerMgr : MonoBehaviour
     {
         if (Application.internetReachability == NetworkReachability.NotReachable || VelrovoSave.GetPlayCount() < 2)
         {
+            ProgressManager.destoryProgressBar();
             Init();
             return;
         }

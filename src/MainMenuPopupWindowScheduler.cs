@@ -44,8 +44,8 @@ public class MainMenuPopupWindowScheduler
 	
 	public static void doPopupWindowScheduler()
 	{
-		// bCheckWindow keeps doFirst to one run until destory is called.
-		if (bCheckWindow == false)
+		// bCheckWindow keeps doFirst to one run after the tutorial until destory is called.
+		if (bCheckWindow == false && TutorialHandler.getInstance().isTutorialEnd() == true)
 		{
 			bCheckWindow = true;
 			doFirst();

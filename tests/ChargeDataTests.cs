@@ -20,5 +20,10 @@ public class ChargeDataTests
 				Assert.Equal(before[i, j] * 3, ChargeData.getWeaponLevelUp(i).getPrice(j));
 		Assert.Null(ChargeData.getWeaponLevelUp(20));
 		Assert.Null(ChargeData.getWeaponLevelUp(-1));
+
+		// Released tables answer null until init() builds them again.
+		ChargeData.release();
+		Assert.Null(ChargeData.getWeaponLevelUp(0));
+		ChargeData.init();
 	}
 }
