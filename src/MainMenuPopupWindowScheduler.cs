@@ -109,15 +109,8 @@ public class MainMenuPopupWindowScheduler
 
 	public static void doFinishTutorial()
 	{
-		// Queues the login reward that doFirst skipped while the tutorial was running; the flag is
-		// cleared so it cannot queue twice.
-		if (GlobalData.isRecvLoginReward() == true)
-		{
-			GlobalData.setRecvLoginReward(false);
-			GlobalData.calCoinCount(ChargeData.LOGIN_REWARD_COIN);
-			PopupWindowHandler.getInstance().addWindow(new PopupWindowData(2));
-		}
-
+		// doFirst waited for the tutorial's end, so this first run after it queues the login-time
+		// popups.
         doPopupWindowScheduler();
 	}
 
