@@ -552,11 +552,11 @@ public class GameProcess : MonoBehaviour
 						{
 							LoadText(19)
 						};
-						talk.GetComponent<Talk>().SetTalk(talkList, (Talk ttt) =>
+						talk.GetComponent<Talk>().SetTalk(talkList, (Talk talk_window) =>
 						{
 							GameObject focus = Instantiate(PrefabManager.GetInstance().GetUIPrefab(PrefabManager.UI.FOCUS));
 							focus.transform.SetParent(mCanvas.transform);
-							focus.GetComponent<Focus>().SetTarget(mGrenadeButton.transform, 2f, (Focus fff) =>
+							focus.GetComponent<Focus>().SetTarget(mGrenadeButton.transform, 2f, (Focus focus_window) =>
 							{
 								Pause(false);
 								Grenade(true);
@@ -580,11 +580,11 @@ public class GameProcess : MonoBehaviour
 							{
 								LoadText(20)
 							};
-							talk.GetComponent<Talk>().SetTalk(talkList, (Talk ttt) =>
+							talk.GetComponent<Talk>().SetTalk(talkList, (Talk talk_window) =>
 							{
 								GameObject focus = Instantiate(PrefabManager.GetInstance().GetUIPrefab(PrefabManager.UI.FOCUS));
 								focus.transform.SetParent(mCanvas.transform);
-								focus.GetComponent<Focus>().SetTarget(mBulletTimeButton.transform, 2f, (Focus fff) =>
+								focus.GetComponent<Focus>().SetTarget(mBulletTimeButton.transform, 2f, (Focus focus_window) =>
 								{
 									Pause(false);
 									BulletTime(true);
@@ -602,7 +602,7 @@ public class GameProcess : MonoBehaviour
                         {
                             NextWave();
                         }
-                        else if (mGameStateFrame == SCAN_LINE_Z_MAX + (presentList.Length * SCAN_LINE_Z_MAX))
+                        else if (mGameStateFrame == 50 + (presentList.Length * 50))
                         {
                             for (int i = 0; i < presentList.Length; i++)
                             {
@@ -619,7 +619,7 @@ public class GameProcess : MonoBehaviour
                 }
                 case GAMESTATE.BOSS_APPEAR:
 					// The boss is spawned at frame 60 of BOSS_APPEAR, and control returns at frame
-					// 200. Both reuse other constants' values as frame numbers.
+					// 200.
 					if (mGameStateFrame == 60)
 					{
 						Enemy boss = mStageWaves.Step();
@@ -631,7 +631,7 @@ public class GameProcess : MonoBehaviour
 							SoundManager.GetInstance().Play(SoundManager.SOUND.SHOUT);
 						}
 					}
-					else if (mGameStateFrame == CONTINUE_PRICE_BASE)
+					else if (mGameStateFrame == 200)
 					{
 						SetGameState(GAMESTATE.PLAY);
 						mPlayerScript.SetControlable(true);
@@ -967,9 +967,7 @@ public class GameProcess : MonoBehaviour
 
         Physics.gravity = new Vector3(0, -25, 0);
 
-		// Both wave limit and the timings share the value 50 through SCAN_LINE_Z_MAX, so changing
-		// that constant changes them too.
-		int maxWave = SCAN_LINE_Z_MAX;
+		int maxWave = 50;
 		int baseWaveCount = 7;
 		if (GameStartData.mTutorial == true && GameStartData.mStageIndex == 0)
 		{
@@ -1065,7 +1063,7 @@ public class GameProcess : MonoBehaviour
 				{
 					// Enemies wait 50-149 frames after a continue, so the revived player is not
 					// hit at once.
-					enemyList[i].SetHoldFrame(UnityEngine.Random.Range(SCAN_LINE_Z_MAX, 150));
+					enemyList[i].SetHoldFrame(UnityEngine.Random.Range(50, 150));
 				}
 			}
 		}
@@ -1079,7 +1077,7 @@ public class GameProcess : MonoBehaviour
     }
 
 	private int mContinueCount;
-	public int GetContinueGame()
+	public int GetContinueCount()
 	{
 		return mContinueCount;
 	}
@@ -1103,7 +1101,7 @@ public class GameProcess : MonoBehaviour
 		{
 			int rewardType = StageDefine.getRewardType(GameStartData.mAreaIndex, GameStartData.mStageIndex);
 			int rewardCount = StageDefine.getRewardCount(GameStartData.mAreaIndex, GameStartData.mStageIndex);
-			if (rewardType == 3)
+			if (rewardType == ItemDefine.COIN)
 			{
 				GameResultData.mCoin += rewardCount;
 			}
@@ -1473,7 +1471,7 @@ public class GameProcess : MonoBehaviour
 			if((result == AdHandler.RESULT.SUCCESS || result == AdHandler.RESULT.SKIP))
 			{
 				mGameResult.SetActiveAdButton(false);
-				AddPresentCard(3, 400, 0, mGameResult.GetAdCoinCount(), 0.7f);
+				AddPresentCard(ItemDefine.COIN, 400, 0, mGameResult.GetAdCoinCount(), 0.7f);
 				DataStoreHandler.save(null);
 			}
 			ProgressManager.destoryProgressBar();
@@ -1524,11 +1522,11 @@ public class GameProcess : MonoBehaviour
 	public void OnGameMenu_MainMenu()
 	{
 		//메인메뉴로 돌아갈 것인지 물어보는 윈도우
-		GameObject buyCheckWindow = Instantiate(Resources.Load<GameObject>("Prefabs/Window/YesNoWindow"), mCanvas.transform);
-		buyCheckWindow.transform.position = new Vector3(buyCheckWindow.transform.position.x, buyCheckWindow.transform.position.y, 0);
-		buyCheckWindow.SetActive(true);
+		GameObject confirmWindow = Instantiate(Resources.Load<GameObject>("Prefabs/Window/YesNoWindow"), mCanvas.transform);
+		confirmWindow.transform.position = new Vector3(confirmWindow.transform.position.x, confirmWindow.transform.position.y, 0);
+		confirmWindow.SetActive(true);
 
-		buyCheckWindow.GetComponent<YesNoWindowMgr>().set(0, LoadText(18), null, (YesNoWindowMgr script, YesNoWindowMgr.BUTTON button) => {
+		confirmWindow.GetComponent<YesNoWindowMgr>().set(0, LoadText(18), null, (YesNoWindowMgr script, YesNoWindowMgr.BUTTON button) => {
 			if (button == YesNoWindowMgr.BUTTON.YES)
 			{
 				if (mTestMode == false)
@@ -1556,7 +1554,7 @@ public class GameProcess : MonoBehaviour
 		int value = 0;
 		switch (assetDefineType)
 		{
-			case 2:
+			case ItemDefine.DIAMOND:
 				value = UnityEngine.Random.Range(5, 15);
 				break;
 			case 17:
@@ -1571,7 +1569,7 @@ public class GameProcess : MonoBehaviour
 			case 13:
 				value = 1;
 				break;
-			case 3:
+			case ItemDefine.COIN:
 				// Base coin roll out of 100: 0-2 gives 1000, 3-9 gives 700, 10-29 gives 500, 30-59
 				// gives 300, and 60-99 gives 100.
 				int kind = UnityEngine.Random.Range(0, 100);
@@ -1599,10 +1597,10 @@ public class GameProcess : MonoBehaviour
 				// stage 4 gives (20 + 4 + 1) * 2 = 50 added to the base roll.
 				int levelCoin = ((GameStartData.mAreaIndex * 20) + GameStartData.mStageIndex + 1) * 2;
 				value += levelCoin;
-				// Adds a random spread of up to ±20% of the value, reusing RANK_CUTLINE_C (0.2) as
-				// the spread factor. Example: value 506 gives Random.Range(-101, 101), so the int
-				// overload returns -101 to 100 and the top end is never reached.
-				value += UnityEngine.Random.Range((int) (-value * RANK_CUTLINE_C), (int) (value * RANK_CUTLINE_C));
+				// Adds a random spread of up to ±20% of the value. Example: value 506 gives
+				// Random.Range(-101, 101), so the int overload returns -101 to 100 and the top end
+				// is never reached.
+				value += UnityEngine.Random.Range((int) (-value * 0.2f), (int) (value * 0.2f));
 				break;
 			case 52:
                 switch (UnityEngine.Random.Range(0, 3)){
@@ -1652,7 +1650,7 @@ public class GameProcess : MonoBehaviour
 			case 52:
 				player.AddBullet_AllWeapon(value);
 				break;
-			case 3:
+			case ItemDefine.COIN:
 			{
 				GameStartDataCard card = GameStartData.mCard;
 				if (card != null)
@@ -1664,8 +1662,9 @@ public class GameProcess : MonoBehaviour
 				GlobalData.calCoinCount(value);
 				break;
 			}
-			case 2:
+			case ItemDefine.DIAMOND:
 				GlobalData.calDiamondCount(value);
+
 				break;
 			case 11:
 				player.AddBomb(value);
@@ -1763,9 +1762,9 @@ public class GameProcess : MonoBehaviour
 		switch (sparkType)
 		{
 			case Spark.TYPE.CRITICAL:
-				scale *= PRESENT_CARD_SCALE;
+				scale *= 1.5f;
 				force *= 1.2f;
-				adjustedCount = Mathf.Min((int) (adjustedCount * PRESENT_CARD_SCALE), maxCount);
+				adjustedCount = Mathf.Min((int) (adjustedCount * 1.5f), maxCount);
 
 				color = new Color(1f, 0f, 0f);
 				break;
@@ -1848,10 +1847,10 @@ public class GameProcess : MonoBehaviour
 						Vector3 downPoint = enemy.GetHead().position;
 						downPoint = mMainCamera.GetComponent<Camera>().WorldToScreenPoint(downPoint);
 						downPoint.y += (35 * GetScreenRatio());
-						GameObject hp = AddUI(Instantiate(PrefabManager.GetInstance().GetUIPrefab(PrefabManager.UI.ENEMY_DAMAGE), downPoint, new Quaternion()));
-						hp.transform.SetParent(mMainUI.transform);
-						hp.GetComponentInChildren<Text>().text = "" + (int) damage;
-						hp.transform.localScale *= 0.8f;
+						GameObject damageLabel = AddUI(Instantiate(PrefabManager.GetInstance().GetUIPrefab(PrefabManager.UI.ENEMY_DAMAGE), downPoint, new Quaternion()));
+						damageLabel.transform.SetParent(mMainUI.transform);
+						damageLabel.GetComponentInChildren<Text>().text = "" + (int) damage;
+						damageLabel.transform.localScale *= 0.8f;
 					}
 
 					float power = 10;
@@ -1886,10 +1885,10 @@ public class GameProcess : MonoBehaviour
 								Vector3 downPoint = prop.transform.position;
 								downPoint = mMainCamera.GetComponent<Camera>().WorldToScreenPoint(downPoint);
 								downPoint.y += (35 * GetScreenRatio());
-								GameObject hp = AddUI(Instantiate(PrefabManager.GetInstance().GetUIPrefab(PrefabManager.UI.ENEMY_DAMAGE), downPoint, new Quaternion()));
-								hp.transform.SetParent(mMainUI.transform);
-								hp.GetComponentInChildren<Text>().text = "" + (int) damage;
-								hp.transform.localScale *= 0.8f;
+								GameObject damageLabel = AddUI(Instantiate(PrefabManager.GetInstance().GetUIPrefab(PrefabManager.UI.ENEMY_DAMAGE), downPoint, new Quaternion()));
+								damageLabel.transform.SetParent(mMainUI.transform);
+								damageLabel.GetComponentInChildren<Text>().text = "" + (int) damage;
+								damageLabel.transform.localScale *= 0.8f;
 							}
 							break;
 						case PrefabManager.PROP.BARREL:
@@ -2052,8 +2051,7 @@ public class GameProcess : MonoBehaviour
 			enemyIdx = PrefabManager.ENEMY.ZOMBIE_ACIDER;
 		}
 
-		GameObject enemyPrefab = null;
-		enemyPrefab = PrefabManager.GetInstance().GetEnemyPrefab(enemyIdx);
+		GameObject enemyPrefab = PrefabManager.GetInstance().GetEnemyPrefab(enemyIdx);
 
 		GameObject enemy = AddGameObject(Instantiate(enemyPrefab, new Vector3(x, y, z), new Quaternion(0, 180, 0, 0)));
 		Enemy enemyScript = enemy.GetComponent<Enemy>();
@@ -2124,12 +2122,12 @@ public class GameProcess : MonoBehaviour
 					
 					for (int i = 0; i < supplies; i++)
 					{
-						int value = 3;
+						int assetType = 3;
 						// When the card bonus hits, the last card is always the type 52 ammo card.
 						// Every earlier card is rolled from the table below.
 						if (bonus && i == supplies - 1)
 						{
-							value = 52;
+							assetType = 52;
 						}
 						else
 						{
@@ -2138,26 +2136,26 @@ public class GameProcess : MonoBehaviour
 							int kind = UnityEngine.Random.Range(0, 100);
 							if (kind < 3)
 							{
-								value = 2;
+								assetType = 2;
 							}
 							else if (kind < 8)
 							{
-								value = 17;
+								assetType = 17;
 							}
 							else if (kind < 18)
 							{
-								value = 11;
+								assetType = 11;
 							}
 							else if (kind < 28)
 							{
-								value = 13;
+								assetType = 13;
 							}
 							else
 							{
-								value = 3;
+								assetType = 3;
 							}
 						}
-						AddPresentCard(value, startX + i * 350, 0);
+						AddPresentCard(assetType, startX + i * 350, 0);
 					}
 					SoundManager.GetInstance().Play(SoundManager.SOUND.ITEM_GET);
 					SetGameState(GAMESTATE.SUPPLY);
@@ -2271,11 +2269,12 @@ public class GameProcess : MonoBehaviour
 		string lang = "EN";
 		switch(GlobalData.getOptionData().getLanguage())
 		{
-			case 1:
+			case OptionSaveData.LANGUAGE_KR:
 				lang = "KR";
 				break;
-			case 2:
+			case OptionSaveData.LANGUAGE_EN:
 				lang = "EN";
+
 				break;
 			case 3:
 				lang = "JA";
