@@ -221,7 +221,7 @@ public class ChargeData
 
 		// ===============================================================
 		// WeaponLevelUp
-		iWeaponCount	= 20;
+		iWeaponCount	= WeaponDefine.WEAPON_COUNT;
 		mWeaponLevelUp	= new ChargeUnit[iWeaponCount];
 		if (mWeaponLevelUp != null)
 		{
@@ -630,7 +630,7 @@ public class ChargeData
 		mWeaponClassUp = new ChargeUnit[iWeaponCount];
 		if (mWeaponClassUp != null)
 		{
-			i	= i = WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.K_9);
+			i	= WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.K_9);
 			mWeaponClassUp[i] = new ChargeUnit(2);
 			if (mWeaponClassUp[i] != null)
 			{
@@ -638,7 +638,7 @@ public class ChargeData
 				mWeaponClassUp[i].set(1, 2,  400);
 			}
 
-			i	= i = WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.COLT1911);
+			i	= WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.COLT1911);
 			mWeaponClassUp[i] = new ChargeUnit(9);
 			if (mWeaponClassUp[i] != null)
 			{
@@ -646,7 +646,7 @@ public class ChargeData
 				mWeaponClassUp[i].set(1, 2,  500);
 			}
 
-			i	= i = WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.IZH_43);
+			i	= WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.IZH_43);
 			mWeaponClassUp[i] = new ChargeUnit(9);
 			if (mWeaponClassUp[i] != null)
 			{
@@ -654,7 +654,7 @@ public class ChargeData
 				mWeaponClassUp[i].set(1, 2,  600);
 			}
                 
-			i	= i = WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.GLOCK18);
+			i	= WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.GLOCK18);
 			mWeaponClassUp[i] = new ChargeUnit(9);
 			if (mWeaponClassUp[i] != null)
 			{
@@ -662,7 +662,7 @@ public class ChargeData
 				mWeaponClassUp[i].set(1, 2,  650);
 			}
 
-			i	= i = WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.UZI);
+			i	= WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.UZI);
 			mWeaponClassUp[i] = new ChargeUnit(9);
 			if (mWeaponClassUp[i] != null)
 			{
@@ -670,7 +670,7 @@ public class ChargeData
 				mWeaponClassUp[i].set(1, 2, 1000);
 			}
 
-			i	= i = WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.FAMAS_F1);
+			i	= WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.FAMAS_F1);
 			mWeaponClassUp[i] = new ChargeUnit(9);
 			if (mWeaponClassUp[i] != null)
 			{
@@ -678,7 +678,7 @@ public class ChargeData
 				mWeaponClassUp[i].set(1, 2, 1200);
 			}
 
-			i	= i = WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.MP_5);
+			i	= WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.MP_5);
 			mWeaponClassUp[i] = new ChargeUnit(9);
 			if (mWeaponClassUp[i] != null)
 			{
@@ -686,7 +686,7 @@ public class ChargeData
 				mWeaponClassUp[i].set(1, 2, 2000);
 			}
 
-			i	= i = WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.KSG_15);
+			i	= WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.KSG_15);
 			mWeaponClassUp[i] = new ChargeUnit(9);
 			if (mWeaponClassUp[i] != null)
 			{
@@ -694,7 +694,7 @@ public class ChargeData
 				mWeaponClassUp[i].set(1, 2, 2200);
 			}
 
-			i	= i = WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.SCAR_L);
+			i	= WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.SCAR_L);
 			mWeaponClassUp[i] = new ChargeUnit(9);
 			if (mWeaponClassUp[i] != null)
 			{
@@ -702,7 +702,7 @@ public class ChargeData
 				mWeaponClassUp[i].set(1, 2, 2400);
 			}
 
-			i	= i = WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.RPG_7);
+			i	= WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.RPG_7);
 			mWeaponClassUp[i] = new ChargeUnit(9);
 			if (mWeaponClassUp[i] != null)
 			{
@@ -710,7 +710,7 @@ public class ChargeData
 				mWeaponClassUp[i].set(1, 2, 3300);
 			}
 
-			i	= i = WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.REVOLVER);
+			i	= WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.REVOLVER);
 			mWeaponClassUp[i] = new ChargeUnit(9);
 			if (mWeaponClassUp[i] != null)
 			{
@@ -718,7 +718,7 @@ public class ChargeData
 				mWeaponClassUp[i].set(1, 2, 3000);
 			}
 
-			i	= i = WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.UMP45);
+			i	= WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.UMP45);
 			mWeaponClassUp[i] = new ChargeUnit(9);
 			if (mWeaponClassUp[i] != null)
 			{
@@ -726,7 +726,7 @@ public class ChargeData
 				mWeaponClassUp[i].set(1, 2, 3600);
 			}
 
-			i	= i = WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.SPAS_12);
+			i	= WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.SPAS_12);
 			mWeaponClassUp[i] = new ChargeUnit(9);
 			if (mWeaponClassUp[i] != null)
 			{
@@ -734,7 +734,7 @@ public class ChargeData
 				mWeaponClassUp[i].set(1, 2, 3900);
 			}
 
-			i	= i = WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.M16);
+			i	= WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.M16);
 			mWeaponClassUp[i] = new ChargeUnit(9);
 			if (mWeaponClassUp[i] != null)
 			{
@@ -742,7 +742,7 @@ public class ChargeData
 				mWeaponClassUp[i].set(1, 2, 4100);
 			}
 
-			i	= i = WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.SAWED_OFF_SHOTGUN);
+			i	= WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.SAWED_OFF_SHOTGUN);
 			mWeaponClassUp[i] = new ChargeUnit(9);
 			if (mWeaponClassUp[i] != null)
 			{
@@ -750,7 +750,7 @@ public class ChargeData
 				mWeaponClassUp[i].set(1, 2, 5000);
 			}
 
-			i	= i = WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.P90);
+			i	= WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.P90);
 			mWeaponClassUp[i] = new ChargeUnit(9);
 			if (mWeaponClassUp[i] != null)
 			{
@@ -758,7 +758,7 @@ public class ChargeData
 				mWeaponClassUp[i].set(1, 2, 5500);
 			}
 
-			i	= i = WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.M4_SUPER_90);
+			i	= WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.M4_SUPER_90);
 			mWeaponClassUp[i] = new ChargeUnit(9);
 			if (mWeaponClassUp[i] != null)
 			{
@@ -766,7 +766,7 @@ public class ChargeData
 				mWeaponClassUp[i].set(1, 2, 6000);
 			}
 
-			i	= i = WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.AK47);
+			i	= WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.AK47);
 			mWeaponClassUp[i] = new ChargeUnit(9);
 			if (mWeaponClassUp[i] != null)
 			{
@@ -774,7 +774,7 @@ public class ChargeData
 				mWeaponClassUp[i].set(1, 2, 6500);
 			}
 
-			i	= i = WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.G36K);
+			i	= WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.G36K);
 			mWeaponClassUp[i] = new ChargeUnit(9);
 			if (mWeaponClassUp[i] != null)
 			{
@@ -782,7 +782,7 @@ public class ChargeData
 				mWeaponClassUp[i].set(1, 2, 7000);
 			}
 
-			i	= i = WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.M134);
+			i	= WeaponDefine.getWeaponIndexByID(PrefabManager.WEAPON.M134);
 			mWeaponClassUp[i] = new ChargeUnit(9);
 			if (mWeaponClassUp[i] != null)
 			{
@@ -856,14 +856,8 @@ public class ChargeData
 		{
 			for (int j = 0; j < 9; ++j)
 			{
-				if (j == 0)
-				{
-					fCost = mWeaponLevelUp[i].getPrice(j) * 3f;
-				}
-				else
-				{
-					fCost = mWeaponLevelUp[i].getPrice(j) * 3f;
-				}
+				fCost = mWeaponLevelUp[i].getPrice(j) * 3f;
+
 				
 				// The cast truncates toward zero. Inputs are integers times 3, so no fraction is
 				// lost.

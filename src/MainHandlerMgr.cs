@@ -44,7 +44,7 @@ public class MainHandlerMgr : MonoBehaviour
     private GameObject menuLottery = null;
 	private GameObject menuOption = null;
     private GameObject menuBonus = null;
-    private GameObject mBossWindowBoss = null;
+    private GameObject mBossWindow = null;
     private GameObject menuReward = null;
     private GameObject menuRanking = null;
     private GameObject menuDailyWindow = null;
@@ -97,7 +97,7 @@ public class MainHandlerMgr : MonoBehaviour
         float ratio = (float)Screen.height / (float)Screen.width;
 
         if (10f / 16f <= ratio){
-            GetComponentInParent<CanvasScaler>().referenceResolution = new Vector2(1280f, 1280f * ratio);
+            GetComponentInParent<CanvasScaler>().referenceResolution = new Vector2(WIDTH, WIDTH * ratio);
 
         }
     }
@@ -110,7 +110,7 @@ public class MainHandlerMgr : MonoBehaviour
 	{
 		if ( !BackButtonMgr.Check() && Input.GetKeyDown( KeyCode.Escape ) )
 		{
-			PopupWindowData window_data = new PopupWindowData( 8 );
+			PopupWindowData window_data = new PopupWindowData((int)PopupWindowHandler.ID.YES_NO);
 			PopupWindowHandler.getInstance().addWindow( window_data, window =>
 			{
                 string str = MenuString.loadText( 6, 36 );
@@ -174,12 +174,12 @@ public class MainHandlerMgr : MonoBehaviour
         {
             bLogo = true;
 
-            PopupWindowData terms_data = new PopupWindowData(15);
-            PopupWindowHandler.getInstance().addWindow(terms_data, window =>
+            PopupWindowData logo_data = new PopupWindowData(15);
+            PopupWindowHandler.getInstance().addWindow(logo_data, window =>
             {
                 window.GetComponent<LogoMgr>().SetClose(() =>
                 {
-                    PopupWindowHandler.getInstance().deleteWindow(terms_data.iIndex);
+                    PopupWindowHandler.getInstance().deleteWindow(logo_data.iIndex);
 
                     Init();
                 });
@@ -189,8 +189,8 @@ public class MainHandlerMgr : MonoBehaviour
         {
             if (VelrovoCommon.checkGDPRCountry())
             {
-                PopupWindowData terms_data = new PopupWindowData(12);
-                PopupWindowHandler.getInstance().addWindow(terms_data, window =>
+                PopupWindowData gdpr_data = new PopupWindowData(12);
+                PopupWindowHandler.getInstance().addWindow(gdpr_data, window =>
                 {
                     window.GetComponent<GDPRManager>().ShowGDPRRead(() =>
                     {
@@ -262,9 +262,9 @@ public class MainHandlerMgr : MonoBehaviour
 
                         GlobalData.getMissionHandler().SetMissionCompleteParent(gameObject.transform);
 
-                        if (GameStartData.mGameType != default(GameDefine.GAMETYPE))
+                        if (GameStartData.mGameType != GameDefine.GAMETYPE.NONE)
                         {
-                            if (GameResultData.mResultCode != default(GameResultData.RESULTCODE))
+                            if (GameResultData.mResultCode != GameResultData.RESULTCODE.EXIT)
                             {
                                 GlobalData.getMissionHandler().setGameResultAcheivement();
 
@@ -273,8 +273,7 @@ public class MainHandlerMgr : MonoBehaviour
 
                                 DataQueue data = new DataQueue(125);
 
-                                GameEndPacket packet = new GameEndPacket();
-                                packet.send(GameStartData.mGameType, GameStartData.mAreaIndex, GameStartData.mStageIndex, data);
+                                new GameEndPacket().send(GameStartData.mGameType, GameStartData.mAreaIndex, GameStartData.mStageIndex, data);
                             }
                             else
                                 DataStoreHandler.save(null);
@@ -289,8 +288,7 @@ public class MainHandlerMgr : MonoBehaviour
 
                                     if(tutorial_handler.getState() == 15)
                                     {
-                                        PrefabManager.WEAPON weapon_id = PrefabManager.WEAPON.K_9;
-                                        getInstance().gameObject.GetComponent<WeaponTimerHandler>().levelupProc(GlobalData.getWeaponHandler().getWeaponDataByID(weapon_id));
+                                        getInstance().gameObject.GetComponent<WeaponTimerHandler>().levelupProc(GlobalData.getWeaponHandler().getWeaponDataByID(PrefabManager.WEAPON.K_9));
                                     }
 
                                     updateTopMenu();
@@ -341,7 +339,7 @@ public class MainHandlerMgr : MonoBehaviour
 #if !UNITY_EDITOR
             if (!PlatformToolsManager.Instance.IsAutoTimeEnabled())
             {
-                PopupWindowData window_data = new PopupWindowData( 8 );
+                PopupWindowData window_data = new PopupWindowData((int)PopupWindowHandler.ID.YES_NO);
 			    PopupWindowHandler.getInstance().addWindow( window_data, window =>
 			    {
                     string str = MenuString.loadText( 6, 55 );
@@ -360,7 +358,7 @@ public class MainHandlerMgr : MonoBehaviour
             }
             else if (!PlatformToolsManager.Instance.IsAutoTimeZoneEnabled())
             {
-                PopupWindowData window_data = new PopupWindowData( 8 );
+                PopupWindowData window_data = new PopupWindowData((int)PopupWindowHandler.ID.YES_NO);
 			    PopupWindowHandler.getInstance().addWindow( window_data, window =>
                 {
                     string str = MenuString.loadText( 6, 56 );
@@ -393,8 +391,8 @@ public class MainHandlerMgr : MonoBehaviour
 
     void SetNotification()
     {
-        OPTION_DATA data = GlobalData.getOptionData().getOptionData();
-        if (!data.isPushOn())
+        if (!GlobalData.getOptionData().getOptionData().isPushOn())
+
             return;
 
         string text = MenuString.loadText(24, 0);
@@ -430,7 +428,7 @@ public class MainHandlerMgr : MonoBehaviour
         if (mBackground != null) return;
 
         GameObject page = Resources.Load("Prefabs/DarkBackground") as GameObject;
-        mBackground = (GameObject)Instantiate(page, transform);
+        mBackground = Instantiate(page, transform);
         mBackground.SetActive(true);
     }
 
@@ -446,7 +444,7 @@ public class MainHandlerMgr : MonoBehaviour
         if (mTitlePage != null) return;
 
         GameObject page = Resources.Load("Prefabs/TitlePage") as GameObject;
-        mTitlePage = (GameObject)Instantiate(page, transform);
+        mTitlePage = Instantiate(page, transform);
         mTitlePage.SetActive(true);
     }
 
@@ -462,7 +460,7 @@ public class MainHandlerMgr : MonoBehaviour
         if (menuTop != null) return;
 
         GameObject page = Resources.Load("Prefabs/TopMenu") as GameObject;
-        menuTop = (GameObject)Instantiate(page, transform);
+        menuTop = Instantiate(page, transform);
         menuTop.GetComponent<TopMenuMgr>().setType(type);
         menuTop.SetActive(true);
 
@@ -524,7 +522,7 @@ public class MainHandlerMgr : MonoBehaviour
         if (mMainMenu != null) return;
 
         GameObject page = Resources.Load("Prefabs/MainMenu/MainMenu") as GameObject;
-        mMainMenu = (GameObject)Instantiate(page, transform);
+        mMainMenu = Instantiate(page, transform);
         mMainMenu.SetActive(true);
     }
 
@@ -556,7 +554,7 @@ public class MainHandlerMgr : MonoBehaviour
         if (menuItem == null)
         {
             GameObject page = Resources.Load("Prefabs/Item/ItemPage") as GameObject;
-            menuItem = (GameObject)Instantiate(page, transform);
+            menuItem = Instantiate(page, transform);
             menuItem.SetActive(true);
 
             menuItem.GetComponent<ItemMgr>().setGameType(game_type);
@@ -578,7 +576,7 @@ public class MainHandlerMgr : MonoBehaviour
         if (menuStage != null) return;
 
         GameObject page = Resources.Load("Prefabs/Stage/StagePage") as GameObject;
-        menuStage = (GameObject)Instantiate(page, transform);
+        menuStage = Instantiate(page, transform);
         menuStage.SetActive(true);
     }
 
@@ -594,7 +592,7 @@ public class MainHandlerMgr : MonoBehaviour
         if (menuCharacter != null) return;
 
         GameObject page = Resources.Load("Prefabs/Character/CharacterPage") as GameObject;
-        menuCharacter = (GameObject)Instantiate(page, transform);
+        menuCharacter = Instantiate(page, transform);
         menuCharacter.SetActive(true);
     }
 
@@ -610,7 +608,7 @@ public class MainHandlerMgr : MonoBehaviour
         if (menuWeapon == null)
         {
             GameObject page = Resources.Load("Prefabs/Weapon/WeaponPage") as GameObject;
-            menuWeapon = (GameObject)Instantiate(page, transform);
+            menuWeapon = Instantiate(page, transform);
             menuWeapon.SetActive(true);
         }
 
@@ -638,7 +636,7 @@ public class MainHandlerMgr : MonoBehaviour
         if (menuCard == null)
         {
             GameObject page = Resources.Load("Prefabs/Card/CardPage") as GameObject;
-            menuCard = (GameObject)Instantiate(page, transform);
+            menuCard = Instantiate(page, transform);
             menuCard.SetActive(true);
         }
 
@@ -659,7 +657,7 @@ public class MainHandlerMgr : MonoBehaviour
             return;
 
         GameObject page = Resources.Load("Prefabs/Shop/ShopWindow") as GameObject;
-        mShopWindow = (GameObject)Instantiate(page, transform);
+        mShopWindow = Instantiate(page, transform);
         mShopWindow.SetActive(true);
         mShopWindow.GetComponent<ShopWindowMgr>().init(type, is_show_all, is_special_popup);
         mShopWindow.GetComponent<ShopWindowMgr>().setCallBack( callback );
@@ -683,7 +681,7 @@ public class MainHandlerMgr : MonoBehaviour
         if ( mSpecialWindow != null ) return;
 
         GameObject page = Resources.Load("Prefabs/Shop/SpecialWindow") as GameObject;
-        mSpecialWindow = (GameObject)Instantiate(page, transform);
+        mSpecialWindow = Instantiate(page, transform);
         mSpecialWindow.SetActive(true);
     }
 
@@ -699,7 +697,7 @@ public class MainHandlerMgr : MonoBehaviour
         if (menuMission == null)
         {
             GameObject page = Resources.Load("Prefabs/Mission/MissionWindow") as GameObject;
-            menuMission = (GameObject)Instantiate(page, transform);
+            menuMission = Instantiate(page, transform);
             menuMission.SetActive(true);
         }
 
@@ -719,7 +717,7 @@ public class MainHandlerMgr : MonoBehaviour
         if (menuMail == null)
         {
             GameObject page = Resources.Load("Prefabs/Mail/MailWindow") as GameObject;
-            menuMail = (GameObject)Instantiate(page, transform);
+            menuMail = Instantiate(page, transform);
             menuMail.SetActive(true);
         }
 
@@ -739,7 +737,7 @@ public class MainHandlerMgr : MonoBehaviour
         if (menuLottery == null)
         {
             GameObject page = Resources.Load("Prefabs/Lottery/LotteryWindow") as GameObject;
-            menuLottery = (GameObject)Instantiate(page, transform);
+            menuLottery = Instantiate(page, transform);
             menuLottery.SetActive(true);
         }
 
@@ -759,7 +757,7 @@ public class MainHandlerMgr : MonoBehaviour
         if (menuOption == null)
         {
             GameObject page = Resources.Load("Prefabs/Window/OptionWindow") as GameObject;
-            menuOption = (GameObject)Instantiate(page, transform);
+            menuOption = Instantiate(page, transform);
             menuOption.SetActive(true);
             menuOption.GetComponent<OptionWindowMgr>().SetISMenu();
         }
@@ -780,7 +778,7 @@ public class MainHandlerMgr : MonoBehaviour
 		if (menuBonus == null)
 		{
 			GameObject page = Resources.Load("Prefabs/Window/BonusWindow") as GameObject;
-			menuBonus = (GameObject)Instantiate(page, transform);
+			menuBonus = Instantiate(page, transform);
 			menuBonus.SetActive(true);
 		}
 
@@ -797,11 +795,11 @@ public class MainHandlerMgr : MonoBehaviour
 	#region BOSS WINDOW
 	public void makeBossWindow()
 	{
-		if (mBossWindowBoss == null)
+		if (mBossWindow == null)
 		{
 			GameObject page = Resources.Load("Prefabs/Window/BossWindow") as GameObject;
-			mBossWindowBoss = (GameObject)Instantiate(page, transform);
-			mBossWindowBoss.SetActive(true);
+			mBossWindow = Instantiate(page, transform);
+			mBossWindow.SetActive(true);
 		}
 
         SetMainMenuActive( false, false );
@@ -809,7 +807,7 @@ public class MainHandlerMgr : MonoBehaviour
 
     public void destroyBossWindow()
 	{
-		Destroy(mBossWindowBoss);
+		Destroy(mBossWindow);
         SetMainMenuActive( true, true );
     }
 	#endregion
@@ -820,7 +818,7 @@ public class MainHandlerMgr : MonoBehaviour
 		if (menuReward == null)
 		{
 			GameObject page = Resources.Load("Prefabs/RankingRewardWindow") as GameObject;
-			menuReward = (GameObject)Instantiate(page, transform);
+			menuReward = Instantiate(page, transform);
 			menuReward.SetActive(true);
 		}
 	}
@@ -837,7 +835,7 @@ public class MainHandlerMgr : MonoBehaviour
 		if (menuRanking == null)
 		{
 			GameObject page = Resources.Load("Prefabs/RankingWindow") as GameObject;
-			menuRanking = (GameObject)Instantiate(page, transform);
+			menuRanking = Instantiate(page, transform);
 			menuRanking.SetActive(true);
 		}
 	}
@@ -852,7 +850,7 @@ public class MainHandlerMgr : MonoBehaviour
 	{
         if ( GlobalData.getWeaponHandler().getBringWeaponCount() <= 0 )
         {
-            PopupWindowData window_data = new PopupWindowData( 11 );
+            PopupWindowData window_data = new PopupWindowData((int)PopupWindowHandler.ID.NOTIFY_ALRAM);
             PopupWindowHandler.getInstance().addWindow( window_data, window =>
             {
                 string str = StaticTools.subNextStrig( MenuString.loadSourceText( 6, 19 ), "@" );
@@ -889,7 +887,7 @@ public class MainHandlerMgr : MonoBehaviour
 		if (yesnoWindow == null)
 		{
 			GameObject page = Resources.Load("Prefabs/Window/YesNoWindow") as GameObject;
-			yesnoWindow = (GameObject)Instantiate(page, transform);
+			yesnoWindow = Instantiate(page, transform);
 			yesnoWindow.SetActive(true);
 			yesnoWindow.GetComponent<YesNoWindowMgr>().set( window_id, str_main, str_icon, callback);
 
@@ -916,7 +914,7 @@ public class MainHandlerMgr : MonoBehaviour
 	public void makeRewardWindow( int window_id, string str_msg, string str_reward, RewardWindowListener listener )
     {
         GameObject page = Resources.Load("Prefabs/Window/RewardWindow") as GameObject;
-        mRewardWindow = (GameObject)Instantiate(page, transform);
+        mRewardWindow = Instantiate(page, transform);
         mRewardWindow.SetActive(true);
         mRewardWindow.GetComponent<RewardWindowMgr>().set(window_id, str_msg, str_reward, listener);
     }
@@ -931,7 +929,7 @@ public class MainHandlerMgr : MonoBehaviour
 	public void makeRewardListWindow( int window_id, int reward_type, RewardListWindowMgr.OnWindowClose callback )
     {
         GameObject page = Resources.Load("Prefabs/Window/RewardListWindow") as GameObject;
-        mRewardListWindow = (GameObject)Instantiate(page, transform);
+        mRewardListWindow = Instantiate(page, transform);
         mRewardListWindow.SetActive(true);
         mRewardListWindow.GetComponent<RewardListWindowMgr>().set(window_id, reward_type, callback);
     }
@@ -946,7 +944,7 @@ public class MainHandlerMgr : MonoBehaviour
     public void makeTutorialPage(TutorialPageMgr.TUTORIAL_TYPE type)
 	{
         GameObject page = Resources.Load("Prefabs/TutorialPage") as GameObject;
-        mTutorialPage = (GameObject)Instantiate(page, transform);
+        mTutorialPage = Instantiate(page, transform);
         mTutorialPage.SetActive(true);
 
         mTutorialPage.GetComponent<TutorialPageMgr>().setTutorialType(type);
@@ -968,7 +966,7 @@ public class MainHandlerMgr : MonoBehaviour
 
     public void makeReviewWindow()
     {
-        PopupWindowData window_data = new PopupWindowData( 8 );
+        PopupWindowData window_data = new PopupWindowData((int)PopupWindowHandler.ID.YES_NO);
         PopupWindowHandler.getInstance().addWindow( window_data, window =>
         {
             string text = MenuString.loadText(6, 64);
