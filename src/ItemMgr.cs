@@ -106,7 +106,7 @@ public class ItemMgr : TimerMonoBehaviour, YesNoWindowListener, TimerListener
     {
         ItemDataUnit item_data = GlobalData.getItemData();
         // Every count label is filled from stored item data before the first selection.
-        for (int id = 1; id <= 9; id++)
+        for (int id = 1; id <= ItemDefine.ITEM_COUNT; id++)
         {
             setItemNumber(id, item_data.get(id));
         }
@@ -171,8 +171,8 @@ public class ItemMgr : TimerMonoBehaviour, YesNoWindowListener, TimerListener
 	
     public void setTutorial()
     {
-        TutorialHandler script = GlobalData.getTutorialHandler();
-        if (script != null)
+        TutorialHandler tutorial_handler = GlobalData.getTutorialHandler();
+        if (tutorial_handler != null)
         {
 			Log.Print("AAA");
             // A page opens only while the matching flag reads false. STAGE never opens one here.
@@ -180,7 +180,7 @@ public class ItemMgr : TimerMonoBehaviour, YesNoWindowListener, TimerListener
             if (iGameType == GameDefine.GAMETYPE.SURVIVAL)
 			{
 				Log.Print("BBB");
-                if(!script.getTutorialSurvival())
+                if(!tutorial_handler.getTutorialSurvival())
                 {
 					Log.Print("CCC");
 					tutorial_type = TutorialPageMgr.TUTORIAL_TYPE.SURVIVAL;
@@ -188,7 +188,7 @@ public class ItemMgr : TimerMonoBehaviour, YesNoWindowListener, TimerListener
             }
             else if (iGameType == GameDefine.GAMETYPE.PVP)
             {
-                if (!script.getTutorialPvP())
+                if (!tutorial_handler.getTutorialPvP())
                 {
                     tutorial_type = TutorialPageMgr.TUTORIAL_TYPE.PVP;
                 }
@@ -385,10 +385,10 @@ public class ItemMgr : TimerMonoBehaviour, YesNoWindowListener, TimerListener
         // alive.
         addTimer(ID_EFFECT_TIMER, 2000, this);
         Destroy(mEffect);
-        Transform transform = mItem[item_index].transform;
-        Vector3 position = transform.position;
+        Transform item_transform = mItem[item_index].transform;
+        Vector3 position = item_transform.position;
         position.z = 0;
-        mEffect = Instantiate(EffectPrefab, position, transform.rotation);
+        mEffect = Instantiate(EffectPrefab, position, item_transform.rotation);
     }
 
     public void onTimer(int timer_id)

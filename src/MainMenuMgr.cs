@@ -56,7 +56,6 @@ public class MainMenuMgr : MonoBehaviour
 			return;
 
 		bool state = false;
-		state = false;
 		if (GlobalData.getMissionHandler().getCompleteCount() > 0)
 			state = true;
 		MainHandlerMgr.GetTransformInChildren(this.gameObject, "MissionButton").gameObject.GetComponent<MarkMgr>().set(state, false);
@@ -164,7 +163,7 @@ public class MainMenuMgr : MonoBehaviour
             if (result == AdHandler.RESULT.SUCCESS || result == AdHandler.RESULT.SKIP)
             {
                 // 광고성공
-                int gift_type = 2;
+                int gift_type = ItemDefine.DIAMOND;
                 int gift_count = 3;
 
                 GlobalData.plusDiamondCount (gift_count);
@@ -192,7 +191,7 @@ public class MainMenuMgr : MonoBehaviour
             if (result == AdHandler.RESULT.SUCCESS || result == AdHandler.RESULT.SKIP)
             {
                 // 광고성공
-                int gift_type = 2;
+                int gift_type = ItemDefine.DIAMOND;
                 int gift_count = 6;
 
                 // Sets the double-bonus value to 2, so SetAdButton then shows the single ad button
@@ -216,9 +215,10 @@ public class MainMenuMgr : MonoBehaviour
 
     public void makeAdsRewardEvent(int gift_type, int gift_count)
     {
-        // Window id 9 is the reward popup; its close callback removes it by its index and
-        // refreshes the top menu for the new diamond count.
-        PopupWindowData window_data = new PopupWindowData(9);
+        // The reward popup's close callback removes it by its index and refreshes the top menu
+        // for the new diamond count.
+        PopupWindowData window_data = new PopupWindowData((int)PopupWindowHandler.ID.MULLET_REWARD);
+
         PopupWindowHandler.getInstance().addWindow(window_data, (window) => {
             window.GetComponent<CardRewardWindowMgr>().addCardReward (gift_type, gift_count);
             window.GetComponent<CardRewardWindowMgr>().SetClose(() =>

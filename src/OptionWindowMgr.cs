@@ -37,7 +37,7 @@ public class OptionWindowMgr : MonoBehaviour
 
     private bool isMenu = false;
 
-    private int supportRewardRequest;
+    private int supportRewardCount;
 
     private OnOptionChange mOptionChangeCallBack;
 
@@ -103,8 +103,7 @@ public class OptionWindowMgr : MonoBehaviour
 
         if (UUIDLabel != null)
         {
-            string text = MenuString.loadText(20, 8).Replace("%s", csUserUUID);
-            UUIDLabel.text = text;
+            UUIDLabel.text = MenuString.loadText(20, 8).Replace("%s", csUserUUID);
         }
     }
     private void OnDestroy()
@@ -156,8 +155,7 @@ public class OptionWindowMgr : MonoBehaviour
                 PopupWindowData data = new PopupWindowData((int)PopupWindowHandler.ID.NOTIFY_ALRAM);
                 PopupWindowHandler.getInstance().addWindow(data, (GameObject window) =>
                 {
-                    string title = MenuString.loadText(23, 0);
-                    window.GetComponent<ConfirmWindowMgr>().set((title), null, () =>
+                    window.GetComponent<ConfirmWindowMgr>().set(MenuString.loadText(23, 0), null, () =>
                     {
                         PopupWindowHandler.getInstance().deleteWindow(data.iIndex);
                     });
@@ -179,8 +177,7 @@ public class OptionWindowMgr : MonoBehaviour
                 PopupWindowData data = new PopupWindowData((int)PopupWindowHandler.ID.NOTIFY_ALRAM);
                 PopupWindowHandler.getInstance().addWindow(data, (GameObject window) =>
                 {
-                    string title = MenuString.loadText(23, 0);
-                    window.GetComponent<ConfirmWindowMgr>().set((title), null, () =>
+                    window.GetComponent<ConfirmWindowMgr>().set(MenuString.loadText(23, 0), null, () =>
                     {
                         PopupWindowHandler.getInstance().deleteWindow(data.iIndex);
                     });
@@ -198,11 +195,10 @@ public class OptionWindowMgr : MonoBehaviour
         PopupWindowData popupWindowData = new PopupWindowData((int)PopupWindowHandler.ID.YES_NO);
         PopupWindowHandler.getInstance().addWindow(popupWindowData, (GameObject window) =>
         {
-            string str = MenuString.loadText(6, 76);
-            string contents = null;
-            contents = str.Replace("GameCenter", "Google Play Service");
+            string contents = MenuString.loadText(6, 76).Replace("GameCenter", "Google Play Service");
             contents = contents.Replace("Game Center", "Google Play Service");
-            window.GetComponent<YesNoWindowMgr>().set(2, contents, null, (YesNoWindowMgr script, YesNoWindowMgr.BUTTON button) =>
+            window.GetComponent<YesNoWindowMgr>().set(ID_ASK_LOGIN_WINDOW, contents, null,
+ (YesNoWindowMgr script, YesNoWindowMgr.BUTTON button) =>
             {
                 if (button == YesNoWindowMgr.BUTTON.YES)
                 {
@@ -477,7 +473,7 @@ public class OptionWindowMgr : MonoBehaviour
 
     public void OnVelrovoDoorDeskButtonClick()
     {
-        supportRewardRequest = 0;
+        supportRewardCount = 0;
 
         string url = "http://rewards.example:33364/GameData/GameReward.aspx";
 
@@ -493,8 +489,8 @@ public class OptionWindowMgr : MonoBehaviour
         yield return request.SendWebRequest();
         if (request.error == null)
         {
-            supportRewardRequest = int.Parse(request.downloadHandler.text);
-            if (supportRewardRequest <= 0)
+            supportRewardCount = int.Parse(request.downloadHandler.text);
+            if (supportRewardCount <= 0)
             {
                 PopupWindowData data = new PopupWindowData((int)PopupWindowHandler.ID.NOTIFY_ALRAM);
                 PopupWindowHandler.getInstance().addWindow(data, (GameObject window) =>
@@ -507,14 +503,14 @@ public class OptionWindowMgr : MonoBehaviour
             }
             else
             {
-                GlobalData.calDiamondCount(supportRewardRequest);
+                GlobalData.calDiamondCount(supportRewardCount);
 
                 DataStoreHandler.save(null);
 
                 PopupWindowData data = new PopupWindowData((int)PopupWindowHandler.ID.NOTIFY_ALRAM);
                 PopupWindowHandler.getInstance().addWindow(data, (GameObject window) =>
                 {
-                    window.GetComponent<ConfirmWindowMgr>().set(MenuString.loadText(20, 12), MenuString.getAssetString(ItemDefine.DIAMOND, supportRewardRequest), () =>
+                    window.GetComponent<ConfirmWindowMgr>().set(MenuString.loadText(20, 12), MenuString.getAssetString(ItemDefine.DIAMOND, supportRewardCount), () =>
                     {
                         PopupWindowHandler.getInstance().deleteWindow(data.iIndex);
                     });

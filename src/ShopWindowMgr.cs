@@ -44,7 +44,8 @@ public class ShopWindowMgr : TimerMonoBehaviour, ShopCellListener, TimerListener
         }
 
         mTopMenu = (MainHandlerMgr.GetTransformInChildren(this.gameObject, "TopMenu")).gameObject;
-        mTopMenu.GetComponent<TopMenuMgr>().setType(2);
+        mTopMenu.GetComponent<TopMenuMgr>().setType(TopMenuMgr.TYPE_BASIC_NO_PLUS_BUTTON);
+
         showTopMenu();
 
         mDiamondTab = (MainHandlerMgr.GetTransformInChildren(this.gameObject, "DiamondTab")).gameObject;
@@ -269,7 +270,7 @@ public class ShopWindowMgr : TimerMonoBehaviour, ShopCellListener, TimerListener
             if (result == AdHandler.RESULT.SUCCESS || result == AdHandler.RESULT.SKIP)
             {
                 Log.Print("Admob onShowAds() : result = AdHandler.RESULT.SUCCESS");
-                int gift_type = 2;
+                int gift_type = ItemDefine.DIAMOND;
                 int gift_count = 3;
 
                 makeAdsRewardEvent(gift_type, gift_count);
@@ -450,7 +451,7 @@ public class ShopWindowMgr : TimerMonoBehaviour, ShopCellListener, TimerListener
             if (mSpecialWindow == null)
             {
                 GameObject res = Resources.Load("Prefabs/Shop/SpecialWindow") as GameObject;
-                mSpecialWindow = Instantiate(res, this.transform) as GameObject;
+                mSpecialWindow = Instantiate(res, this.transform);
                 mSpecialWindow.SetActive(true);
             }
         }
@@ -475,7 +476,7 @@ public class ShopWindowMgr : TimerMonoBehaviour, ShopCellListener, TimerListener
         {
 
             GameObject res = Resources.Load("Prefabs/Window/TimerWindow") as GameObject;
-            mTimerWindow = Instantiate(res, this.transform) as GameObject;
+            mTimerWindow = Instantiate(res, this.transform);
             mTimerWindow.SetActive(true);
             mTimerWindow.GetComponent<TimerWindowMgr>().set(window_id, str, timer_time, listener);
         }

@@ -180,8 +180,7 @@ public class TutorialPageMgr : MonoBehaviour
 										
 										DataStoreHandler.save();
 										
-										bool b_start_ad = false;
-										GameObject.Find("MainHandler").GetComponent<MainHandlerMgr>().startStageGame(GameDefine.GAMETYPE.STAGE, 0, stage_index, b_start_ad);
+										GameObject.Find("MainHandler").GetComponent<MainHandlerMgr>().startStageGame(GameDefine.GAMETYPE.STAGE, 0, stage_index, false);
 										
 										this.transform.SetAsLastSibling();
 										
@@ -413,8 +412,7 @@ public class TutorialPageMgr : MonoBehaviour
 										
 										DataStoreHandler.save();
 										
-										bool b_start_ad = false;
-										GameObject.Find("MainHandler").GetComponent<MainHandlerMgr>().startStageGame(GameDefine.GAMETYPE.BOSS, 0, 0, b_start_ad);
+										GameObject.Find("MainHandler").GetComponent<MainHandlerMgr>().startStageGame(GameDefine.GAMETYPE.BOSS, 0, 0, false);
 										
 										this.transform.SetAsLastSibling();
 										
