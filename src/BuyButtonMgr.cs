@@ -17,10 +17,8 @@ public class BuyButtonMgr : MonoBehaviour
         mUpgrade = MainHandlerMgr.GetTransformInChildren(this.gameObject, "UpgradeIcon").gameObject;
         mBuyItem = MainHandlerMgr.GetTransformInChildren(this.gameObject, "BuyItemIcon").gameObject;
         mMaxText = MainHandlerMgr.GetTransformInChildren(this.gameObject, "MaxLevel").gameObject;
-        GameObject _price = MainHandlerMgr.GetTransformInChildren(this.gameObject, "PriceIcon").gameObject;
-        mPriceImage = _price.GetComponent<Image>();
-        GameObject _label = MainHandlerMgr.GetTransformInChildren(this.gameObject, "PriceLabel").gameObject;
-        mPriceLabel = _label.GetComponent<Text>();
+        mPriceImage = MainHandlerMgr.GetTransformInChildren(this.gameObject, "PriceIcon").gameObject.GetComponent<Image>();
+        mPriceLabel = MainHandlerMgr.GetTransformInChildren(this.gameObject, "PriceLabel").gameObject.GetComponent<Text>();
     }
 
     public void setButton(int item_id, int price_type, int price, int value)
@@ -29,11 +27,11 @@ public class BuyButtonMgr : MonoBehaviour
         {
             mUpgrade.SetActive(true);
             mBuyItem.SetActive(false);
-            // Items 1 to 3 show a price only while value is below 1000. At 1000 or more the max
-            // label replaces it. The sprite and text are still set below.
-            if ((item_id == 1) && (value < 1000) ||
-                (item_id == 2) && (value < 1000)||
-                (item_id == 3) && (value < 1000))
+            // Items 1 to 3 show a price only while value is below MAX_LEVEL. At MAX_LEVEL or more
+            // the max label replaces it. The sprite and text are still set below.
+            if ((item_id == 1) && (value < ItemDefine.MAX_LEVEL) ||
+                (item_id == 2) && (value < ItemDefine.MAX_LEVEL)||
+                (item_id == 3) && (value < ItemDefine.MAX_LEVEL))
             {
                 mPriceImage.gameObject.SetActive(true);
                 mPriceLabel.gameObject.SetActive(true);
@@ -54,14 +52,15 @@ public class BuyButtonMgr : MonoBehaviour
             mPriceLabel.gameObject.SetActive(true);
             mMaxText.SetActive(false);
         }
-        // Only price types 3 and 2 load a sprite. Any other type leaves the image with a null
+        // Only coin and diamond prices load a sprite. Any other type leaves the image with a null
         // sprite.
         Sprite sprite = null;
-        if(price_type == 3)//coin
+        if(price_type == ItemDefine.COIN)
         {
             sprite = Resources.Load<Sprite>("Sprites/asset/coin");
         }
-        else if(price_type == 2)//jewel
+        else if(price_type == ItemDefine.DIAMOND)
+
         {
             sprite = Resources.Load<Sprite>("Sprites/asset/diamond");
         }

@@ -112,9 +112,9 @@ public class CardDeckScrollViewMgr : TableViewController<CardDeckCellData>, Deck
 
 		float window_width	= 348.0f;
 		float window_height	= 363.0f;
-		float cardWidth	= getCellLeftX(deck_index)+CellWidthAtIndex(deck_index);
+		float cardRightX	= getCellLeftX(deck_index)+CellWidthAtIndex(deck_index);
 		float cardTopY	= getCellTopY(deck_index);
-		float last_x	= cardWidth;
+		float last_x	= cardRightX;
 		float last_y	= cardTopY;
 
 		// checking X Pos

@@ -31,46 +31,46 @@ public class CardPageMgr : MonoBehaviour ,CardSlotListener
 
 		// The tab order must match CARD_SLOT, CARD_BOOK and CARD_DECK, since mCardTab is indexed
 		// by them.
-		mCardTab[0]	= MainHandlerMgr.GetTransformInChildren(this.gameObject,"CardSlotTab").gameObject;
-		mCardTab[0].GetComponent<Toggle>().onValueChanged.AddListener
+		mCardTab[CARD_SLOT]	= MainHandlerMgr.GetTransformInChildren(this.gameObject,"CardSlotTab").gameObject;
+		mCardTab[CARD_SLOT].GetComponent<Toggle>().onValueChanged.AddListener
 		(
 			delegate(bool value)
 			{
 				GlobalData.getOptionData().playEffect(MenuSound.SOUND.SOUND_SELECT);
-				setTabState(mCardTab[0],value);
+				setTabState(mCardTab[CARD_SLOT],value);
 				// Fires on every toggle change, so the board is rebuilt on each one, even when a
 				// tab is turned off.
-				updateBoard(0,0);
+				updateBoard(CARD_SLOT,0);
 			}
 		);
-		mCardTab[1]	= MainHandlerMgr.GetTransformInChildren(this.gameObject,"CardBookTab").gameObject;
-		mCardTab[1].GetComponent<Toggle>().onValueChanged.AddListener
+		mCardTab[CARD_BOOK]	= MainHandlerMgr.GetTransformInChildren(this.gameObject,"CardBookTab").gameObject;
+		mCardTab[CARD_BOOK].GetComponent<Toggle>().onValueChanged.AddListener
 		(
 			delegate(bool value)
 			{
 				GlobalData.getOptionData().playEffect(MenuSound.SOUND.SOUND_SELECT);
-				setTabState(mCardTab[1],value);
-				updateBoard(1,0);
+				setTabState(mCardTab[CARD_BOOK],value);
+				updateBoard(CARD_BOOK,0);
 			}
 		);
-		mCardTab[2]	= MainHandlerMgr.GetTransformInChildren(this.gameObject,"CardDeckTab").gameObject;
-		mCardTab[2].GetComponent<Toggle>().onValueChanged.AddListener
+		mCardTab[CARD_DECK]	= MainHandlerMgr.GetTransformInChildren(this.gameObject,"CardDeckTab").gameObject;
+		mCardTab[CARD_DECK].GetComponent<Toggle>().onValueChanged.AddListener
 		(
 			delegate(bool value)
 			{
 				GlobalData.getOptionData().playEffect(MenuSound.SOUND.SOUND_SELECT);
-				setTabState(mCardTab[2],value);
-				updateBoard(2,0);
+				setTabState(mCardTab[CARD_DECK],value);
+				updateBoard(CARD_DECK,0);
 			}
 		);
 	}
 	void Start()
 	{
-		setTabState(mCardTab[0],true);
-		setTabState(mCardTab[1],false);
-		setTabState(mCardTab[2],false);
+		setTabState(mCardTab[CARD_SLOT],true);
+		setTabState(mCardTab[CARD_BOOK],false);
+		setTabState(mCardTab[CARD_DECK],false);
 
-		updateBoard(0,0);
+		updateBoard(CARD_SLOT,0);
 	
 		// The card tutorial opens only when a tutorial handler exists and that tutorial is not yet
 		// done.
@@ -86,7 +86,7 @@ public class CardPageMgr : MonoBehaviour ,CardSlotListener
 	{
 		GlobalData.getOptionData().playEffect(MenuSound.SOUND.SOUND_SELECT);
 		mMainHandler.destroyCard();
-		mMainHandler.setTopMenuType(0);
+		mMainHandler.setTopMenuType(TopMenuMgr.TYPE_ALL);
 		mMainHandler.makeMainMenu();
 	}
 

@@ -14,7 +14,7 @@ public class CardSlotMgr : MonoBehaviour
 	private GameObject[] mSlotBoard;
 	void Awake()
 	{
-		iSlotCount				= 5;
+		iSlotCount				= CardSaveData.BOX_SLOT_COUNT;
 		mSlotBoard				= new GameObject[iSlotCount];
 		mCardSaveData			= GlobalData.getCardData();
 	}

@@ -18,10 +18,7 @@ public class ItemButtonMgr : MonoBehaviour
     /// </summary>
     public void OnTabStateChanged(bool value)
     {
-        {
-            Toggle toggle = this.gameObject.GetComponent<Toggle>();
-            toggle.isOn = value;
-        }
+        this.gameObject.GetComponent<Toggle>().isOn = value;
         if (mSelectedImage != null)
         {
             mSelectedImage.SetActive(value);
@@ -42,7 +39,7 @@ public class ItemButtonMgr : MonoBehaviour
         {
             text = number.ToString();
         }
-        Text label = mNumberLabel.GetComponent<Text>();
-        label.text = text;
+        mNumberLabel.GetComponent<Text>().text = text;
+
     }
 }

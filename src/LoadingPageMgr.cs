@@ -17,16 +17,16 @@ public class LoadingPageMgr : MonoBehaviour
 
 	void Start()
     {
-        // The integer Range excludes 20, so weapons 0 to 19 are picked. The enum must have at
-        // least 20 values.
-        PrefabManager.WEAPON weapon = (PrefabManager.WEAPON)UnityEngine.Random.Range(0, 20);
+        // The integer Range excludes WEAPON_COUNT, so weapons 0 to 19 are picked.
+        PrefabManager.WEAPON weapon = (PrefabManager.WEAPON)UnityEngine.Random.Range(0, WeaponDefine.WEAPON_COUNT);
         if (mWeaponBoard != null)
         {
             mWeaponBoard.updateWeapon(weapon, 1.2f);
         }
         if (mWeaponData != null)
         {
-            mWeaponData.updateWeaponData(weapon, 9, false);
+            mWeaponData.updateWeaponData(weapon, WeaponDefine.MAX_LEVEL, false);
+
         }
     }
 	

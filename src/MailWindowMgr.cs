@@ -73,7 +73,7 @@ public class MailWindowMgr : MonoBehaviour
 		mScrollView.GetComponent<MailScrollViewMgr> ().LoadData ();
 	}
 	
-	void  updateMissionScrollData ()
+	void  updateMailScrollData ()
 	{
 		mScrollView.GetComponent<MailScrollViewMgr> ().LoadData ();
 	}

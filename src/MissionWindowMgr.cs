@@ -27,16 +27,15 @@ public class MissionWindowMgr : MonoBehaviour {
         mMissionTab.GetComponent<UnityEngine.UI.Toggle>().onValueChanged.AddListener(value => {
             GlobalData.getOptionData().playEffect(MenuSound.SOUND.SOUND_SELECT);
             setTabState(mMissionTab, value);
-            // Type 0 loads missions and type 1 achievements; the listener reloads on every toggle
-            // change, including when the tab turns off.
-            updateMissionScrollData(0);
+            // The listener reloads on every toggle change, including when the tab turns off.
+            updateMissionScrollData(MissionSaveData.TYPE_MISSION);
         });
 
         mAchievementTab     = MainHandlerMgr.GetTransformInChildren(gameObject, "AchievementTab").gameObject;
         mAchievementTab.GetComponent<UnityEngine.UI.Toggle>().onValueChanged.AddListener(value => {
             GlobalData.getOptionData().playEffect(MenuSound.SOUND.SOUND_SELECT);
             setTabState(mAchievementTab, value);
-            updateMissionScrollData(1);
+            updateMissionScrollData(MissionSaveData.TYPE_ACHIEVEMENT);
         });
 
         mScrollView         = MainHandlerMgr.GetTransformInChildren(gameObject, "MissionScrollView").gameObject;
@@ -57,7 +56,7 @@ public class MissionWindowMgr : MonoBehaviour {
         if (mMainHandler != null)
         {
             mMainHandler.makeMainMenu();
-            mMainHandler.setTopMenuType(0);
+            mMainHandler.setTopMenuType(TopMenuMgr.TYPE_ALL);
             mMainHandler.destroyMissionWindow();
         }
 
@@ -71,7 +70,7 @@ public class MissionWindowMgr : MonoBehaviour {
         setTabState(mMissionTab, true);
         setTabState(mAchievementTab, false);
 
-        updateMissionScrollData(0);
+        updateMissionScrollData(MissionSaveData.TYPE_MISSION);
 
         setMark();
     }
@@ -104,7 +103,7 @@ public class MissionWindowMgr : MonoBehaviour {
         bool isMark = false;
 
         // 미션
-        isMark = false;
+
         if (GlobalData.getMissionHandler().getMissionCount(true, false) > 0)
             isMark = true;
         

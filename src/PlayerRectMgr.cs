@@ -19,9 +19,10 @@ public class PlayerRectMgr : ViewController
 
 		// All 20 weapons from UZI on are added so any equipped one can be shown; this needs 20
 		// consecutive WEAPON values from UZI.
-		int weaponCount = 20;
+		int weaponCount = WeaponDefine.WEAPON_COUNT;
 		for (int i = 0; i < weaponCount; i++)
-			mPlayer.GetComponent<Player>().AddWeaponData((PrefabManager.WEAPON)(PrefabManager.WEAPON.UZI + i), 1, 1.0f);
+			mPlayer.GetComponent<Player>().AddWeaponData(PrefabManager.WEAPON.UZI + i, 1, 1.0f);
+
         float rate = 190.0f;
 		mPlayer.transform.localScale = new Vector3(rate, rate, rate);
 		mPlayer.transform.localPosition = new Vector3(0, -275, 2500);

@@ -17,12 +17,12 @@ public class SelectItemMgr : MonoBehaviour
 		}
 		if (item != null)
 		{
-            Transform transform = MainHandlerMgr.GetTransformInChildren(this.gameObject, "ItemBoard");
-			mSelectedItem = Instantiate(item, transform);
+            Transform item_board = MainHandlerMgr.GetTransformInChildren(this.gameObject, "ItemBoard");
+			mSelectedItem = Instantiate(item, item_board);
 			mSelectedItem.SetActive(true);
 
-			float width = transform.GetComponent<RectTransform>().sizeDelta.x;
-			float height = transform.GetComponent<RectTransform>().sizeDelta.y;
+			float width = item_board.GetComponent<RectTransform>().sizeDelta.x;
+			float height = item_board.GetComponent<RectTransform>().sizeDelta.y;
 
 			RectTransform rect = mSelectedItem.GetComponent<RectTransform>();
 			rect.anchoredPosition = Vector2.zero;

@@ -9,14 +9,14 @@ public class StepupData
 
 	public StepupData()
 	{
-		this.mData = new CLong((long)0);
-		this.mCopyData = new CLong((long)0);
+		this.mData = new CLong(0);
+		this.mCopyData = new CLong(0);
 	}
 	
 	public StepupData(int value)
 	{
-		this.mData = new CLong((long)value);
-		this.mCopyData = new CLong((long)value);
+		this.mData = new CLong(value);
+		this.mCopyData = new CLong(value);
 	}
 	
 	public void release()

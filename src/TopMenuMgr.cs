@@ -144,30 +144,30 @@ public class TopMenuMgr : MonoBehaviour
 
 	public void setCoinCount()
 	{
-		GameObject mObjCoinBar = MainHandlerMgr.GetTransformInChildren(this.gameObject, "CoinBar").gameObject;
+		GameObject coin_bar = MainHandlerMgr.GetTransformInChildren(this.gameObject, "CoinBar").gameObject;
 		long count = GlobalData.getCoinCount();
-		mObjCoinBar.GetComponent<AssetBarMgr>().setCount(count);
+		coin_bar.GetComponent<AssetBarMgr>().setCount(count);
 	}
 	
 	public void stepupCoinCount()
 	{
-		GameObject mObjCoinBar = MainHandlerMgr.GetTransformInChildren(this.gameObject, "CoinBar").gameObject;
+		GameObject coin_bar = MainHandlerMgr.GetTransformInChildren(this.gameObject, "CoinBar").gameObject;
 		long count = GlobalData.getCoinCount();
-		mObjCoinBar.GetComponent<AssetBarMgr>().stepupCount(count);
+		coin_bar.GetComponent<AssetBarMgr>().stepupCount(count);
 	}
 	
 	public void setDiamondCount()
 	{
-		GameObject mObjDiamondBar = MainHandlerMgr.GetTransformInChildren(this.gameObject, "DiamondBar").gameObject;
+		GameObject diamond_bar = MainHandlerMgr.GetTransformInChildren(this.gameObject, "DiamondBar").gameObject;
 		long count = GlobalData.getDiamondCount();
-		mObjDiamondBar.GetComponent<AssetBarMgr>().setCount(count);
+		diamond_bar.GetComponent<AssetBarMgr>().setCount(count);
 	}
 	
 	public void stepupDiamondCount()
 	{
-		GameObject mObjDiamondBar = MainHandlerMgr.GetTransformInChildren(this.gameObject, "DiamondBar").gameObject;
+		GameObject diamond_bar = MainHandlerMgr.GetTransformInChildren(this.gameObject, "DiamondBar").gameObject;
 		long count = GlobalData.getDiamondCount();
-		mObjDiamondBar.GetComponent<AssetBarMgr>().stepupCount(count);
+		diamond_bar.GetComponent<AssetBarMgr>().stepupCount(count);
 	}
 	
 	public void setMark()
@@ -184,8 +184,7 @@ public class TopMenuMgr : MonoBehaviour
 		}
 
 		bool set = false;
-		
-		set = false;
+
 
 		// The mark shows only in the full layout and only when there is at least one mail.
 		if (type == TopMenuMgr.TYPE_ALL && GlobalData.getMailData().getCount() > 0)

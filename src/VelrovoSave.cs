@@ -57,7 +57,7 @@ public class VelrovoSave
         SaveFile.saveFile(LOGIN_FILE_NAME, data.mBuffer, data.GetBufferSize());
     }
 
-    public static void saveFile(INDEX index, int data)
+    public static void saveFile(INDEX index, int value)
     {
         if (mData == null)
         {
@@ -65,11 +65,11 @@ public class VelrovoSave
         }
 
         if(index == INDEX.PLAY_COUNT)
-            mData.SetPlayCount(data);
+            mData.SetPlayCount(value);
 
-        DataQueue mData_ = mData.getData();
+        DataQueue data = mData.getData();
 
-        SaveFile.saveFile(LOGIN_FILE_NAME, mData_.mBuffer, mData_.GetBufferSize());
+        SaveFile.saveFile(LOGIN_FILE_NAME, data.mBuffer, data.GetBufferSize());
     }
 
     public static void loadFile()

@@ -26,130 +26,130 @@ public class WeaponBoardMgr : MonoBehaviour
 		mWeapon.SetActive(true);
         // Default size is 280 times the given scale; the cases below replace it with a fixed size
         // and an offset per weapon model so each fits the board.
-        float sF = 280.0f * weapon_scale;
-        float xF = 0.0f;
-        float yF = 0.0f;
+        float scale = 280.0f * weapon_scale;
+        float offset_x = 0.0f;
+        float offset_y = 0.0f;
         switch (weapon_id)
         {
             case (PrefabManager.WEAPON.K_9):
             {
-                sF = 400f;
-                xF = -100f;
+                scale = 400f;
+                offset_x = -100f;
                 break;
             }
             case (PrefabManager.WEAPON.COLT1911):
             {
-                sF = 500f;
-                xF = -100f;
+                scale = 500f;
+                offset_x = -100f;
                 break;
             }
             case (PrefabManager.WEAPON.IZH_43):
             {
-                xF = -90f;
-                yF = 50f;
+                offset_x = -90f;
+                offset_y = 50f;
                 break;
             }
             case (PrefabManager.WEAPON.GLOCK18):
             {
-                sF = 500f;
-                xF = -30f;
+                scale = 500f;
+                offset_x = -30f;
                 break;
             }
             case (PrefabManager.WEAPON.UZI):
             {
-                sF = 400f;
-                yF = 25f;
+                scale = 400f;
+                offset_y = 25f;
                 break;
             }
             case (PrefabManager.WEAPON.FAMAS_F1):
             {
-                sF = 350f;
-                xF = -20f;
+                scale = 350f;
+                offset_x = -20f;
                 break;
             }
             case (PrefabManager.WEAPON.MP_5):
             {
-                xF = -58f;
-                yF = 10f;
+                offset_x = -58f;
+                offset_y = 10f;
                 break;
             }
             case (PrefabManager.WEAPON.KSG_15):
             {
-                sF = 350f;
-                xF = -23f;
+                scale = 350f;
+                offset_x = -23f;
                 break;
             }
             case (PrefabManager.WEAPON.SCAR_L):
             {
-                xF = -40f;
+                offset_x = -40f;
                 break;
             }
             case (PrefabManager.WEAPON.REVOLVER):
             {
-                sF = 400f;
-                xF = -80f;
-                yF = 28f;
+                scale = 400f;
+                offset_x = -80f;
+                offset_y = 28f;
                 break;
             }
             case (PrefabManager.WEAPON.UMP45):
             {
-                xF = -15f;
-                yF = 15f;
+                offset_x = -15f;
+                offset_y = 15f;
                 break;
             }
             case (PrefabManager.WEAPON.SPAS_12):
             {
-                xF = -185f;
-                yF = 5f;
+                offset_x = -185f;
+                offset_y = 5f;
                 break;
             }
             case (PrefabManager.WEAPON.M16):
             {
-                xF = -60f;
+                offset_x = -60f;
                 break;
             }
             case (PrefabManager.WEAPON.P90):
             {
-                yF = 25f;
+                offset_y = 25f;
                 break;
             }
             case (PrefabManager.WEAPON.SAWED_OFF_SHOTGUN):
             {
-                sF = 400f;
-                xF = -140f;
-                yF = 15f;
+                scale = 400f;
+                offset_x = -140f;
+                offset_y = 15f;
                 break;
             }
             case (PrefabManager.WEAPON.M4_SUPER_90):
             {
-                xF = -83f;
+                offset_x = -83f;
                 break;
             }
             case (PrefabManager.WEAPON.AK47):
             {
-                xF = -66f;
+                offset_x = -66f;
                 break;
             }
             case (PrefabManager.WEAPON.G36K):
             {
-                xF = -30f;
+                offset_x = -30f;
                 break;
             }
             case (PrefabManager.WEAPON.RPG_7):
             {
-                xF = 70f;
+                offset_x = 70f;
                 break;
             }
             case (PrefabManager.WEAPON.M134):
             {
-                xF = -350f;
-                yF = 128f;
+                offset_x = -350f;
+                offset_y = 128f;
                 break;
             }
         }
-        mWeapon.transform.localScale = new Vector3(sF, sF, sF);
+        mWeapon.transform.localScale = new Vector3(scale, scale, scale);
         // Placed far in front along z, and turned 90 degrees on y so it is seen side on.
-        mWeapon.transform.localPosition = new Vector3(xF, yF, 2500f);
+        mWeapon.transform.localPosition = new Vector3(offset_x, offset_y, 2500f);
         mWeapon.transform.localRotation = Quaternion.Euler(0.0f, 90f, 0.0f);
 		// Light probes are turned off on the board model.
 		mWeapon.GetComponent<Weapon>().SetLightProbes(false);
@@ -164,10 +164,10 @@ public class WeaponBoardMgr : MonoBehaviour
 	{
 		if (WaitImage != null)
 		{
-			WeaponDataUnit mWeaponDataUnit = GlobalData.getWeaponHandler().getWeaponDataByID(iWeaponID);
-			if (mWeaponDataUnit != null)
+			WeaponDataUnit weapon_data = GlobalData.getWeaponHandler().getWeaponDataByID(iWeaponID);
+			if (weapon_data != null)
 			{
-				if (mWeaponDataUnit.isDoingLevelUp() || mWeaponDataUnit.isRepairing())
+				if (weapon_data.isDoingLevelUp() || weapon_data.isRepairing())
 				{
 					WaitImage.SetActive(true);
 				}
