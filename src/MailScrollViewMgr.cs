@@ -50,8 +50,9 @@ public class MailScrollViewMgr : MonoBehaviour
 		int count = mail.getRewardCount (index);
 		if (type == ItemDefine.DIAMOND)
 			GlobalData.calDiamondCount (count);
-		else if (type == 3)
+		else if (type == ItemDefine.COIN)
 			GlobalData.calCoinCount (count);
+
 		else
 			GlobalData.getItemData ().plusItemValue (type - ITEM_TYPE, count);
 

@@ -37,8 +37,8 @@ public class MissionScrollViewMgr : MonoBehaviour
 			Destroy (cell);
 		mCells.Clear ();
 
-		foreach (MissionDataUnit mission in GlobalData.getMissionHandler ().getMissionList (type)) {
-			MissionDataUnit unit = mission;
+		foreach (MissionDataUnit unit in GlobalData.getMissionHandler ().getMissionList (type)) {
+
 			GameObject cell = Instantiate (Cell, Cell.transform.parent);
 			cell.name = "Mission_" + unit.getID ();
 			cell.SetActive (true);

@@ -92,9 +92,9 @@ public class Player : MonoBehaviour
 		camera.transform.localPosition = new Vector3(0, 1.6f, 0);
 	}
 
-	public void AddWeaponData(PrefabManager.WEAPON weapon_id, int a, float b)
+	public void AddWeaponData(PrefabManager.WEAPON weapon_id, int bullet_count, float attack)
 	{
-		AddWeaponData(weapon_id, a, b, 0, 0, 0, 0, 0, 0, 0, 0);
+		AddWeaponData(weapon_id, bullet_count, attack, 0, 0, 0, 0, 0, 0, 0, 0);
 	}
 
 	public void AddWeaponData(PrefabManager.WEAPON weapon_id, int bullet_count, float attack, int magazine, float shoot_speed, float reload, float critical, float pierce, float accuracy, float multishot, int durability)
@@ -190,8 +190,8 @@ public class Player : MonoBehaviour
 		mHp = System.Math.Min(mStat_Hp, mHp + hp);
 	}
 
-	// A shield stops one hit, but not a blast (b).
-	public void Damage(float damage, bool b)
+	// A shield stops one hit, but not a blast.
+	public void Damage(float damage, bool is_blast)
 	{
 		GameProcess gp = GameProcess.GetInstance();
 		if (mHp <= 0 || gp.GetGameState() != GameProcess.GAMESTATE.PLAY)
@@ -199,10 +199,11 @@ public class Player : MonoBehaviour
 			return;
 		}
 
-		if (mStat_Shield > 0 && b == false)
+		if (mStat_Shield > 0 && is_blast == false)
 		{
 			mStat_Shield--;
-			GlobalData.getItemData().calItemValue(7, -1);
+			GlobalData.getItemData().calItemValue((int)PrefabManager.ITEM.ARMOUR, -1);
+
 			gp.UpdateShieldCount();
 			gp.GetShieldEffect().SetActive(true);
 			mShieldEffectFrame = SHIELD_EFFECT_FRAME;

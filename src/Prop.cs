@@ -12,9 +12,10 @@ public class Prop : MonoBehaviour
 	private int mLevel;
 	private float mHp;
 
-	public void Init(int a, float hp)
+	public void Init(int level, float hp)
 	{
-		mLevel = a;
+		mLevel = level;
+
 		mHp = hp;
 	}
 
