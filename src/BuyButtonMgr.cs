@@ -60,7 +60,6 @@ public class BuyButtonMgr : MonoBehaviour
             sprite = Resources.Load<Sprite>("Sprites/asset/coin");
         }
         else if(price_type == ItemDefine.DIAMOND)
-
         {
             sprite = Resources.Load<Sprite>("Sprites/asset/diamond");
         }

@@ -857,7 +857,6 @@ public class ChargeData
 			for (int j = 0; j < 9; ++j)
 			{
 				fCost = mWeaponLevelUp[i].getPrice(j) * 3f;
-
 				
 				// The cast truncates toward zero. Inputs are integers times 3, so no fraction is
 				// lost.

@@ -1664,7 +1664,6 @@ public class GameProcess : MonoBehaviour
 			}
 			case ItemDefine.DIAMOND:
 				GlobalData.calDiamondCount(value);
-
 				break;
 			case 11:
 				player.AddBomb(value);
@@ -2274,7 +2273,6 @@ public class GameProcess : MonoBehaviour
 				break;
 			case OptionSaveData.LANGUAGE_EN:
 				lang = "EN";
-
 				break;
 			case 3:
 				lang = "JA";

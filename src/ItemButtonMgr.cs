@@ -40,6 +40,5 @@ public class ItemButtonMgr : MonoBehaviour
             text = number.ToString();
         }
         mNumberLabel.GetComponent<Text>().text = text;
-
     }
 }

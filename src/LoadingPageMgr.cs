@@ -26,7 +26,6 @@ public class LoadingPageMgr : MonoBehaviour
         if (mWeaponData != null)
         {
             mWeaponData.updateWeaponData(weapon, WeaponDefine.MAX_LEVEL, false);
-
         }
     }
 	

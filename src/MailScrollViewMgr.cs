@@ -52,7 +52,6 @@ public class MailScrollViewMgr : MonoBehaviour
 			GlobalData.calDiamondCount (count);
 		else if (type == ItemDefine.COIN)
 			GlobalData.calCoinCount (count);
-
 		else
 			GlobalData.getItemData ().plusItemValue (type - ITEM_TYPE, count);
 

@@ -392,7 +392,6 @@ public class MainHandlerMgr : MonoBehaviour
     void SetNotification()
     {
         if (!GlobalData.getOptionData().getOptionData().isPushOn())
-
             return;
 
         string text = MenuString.loadText(24, 0);

@@ -218,7 +218,6 @@ public class MainMenuMgr : MonoBehaviour
         // The reward popup's close callback removes it by its index and refreshes the top menu
         // for the new diamond count.
         PopupWindowData window_data = new PopupWindowData((int)PopupWindowHandler.ID.MULLET_REWARD);
-
         PopupWindowHandler.getInstance().addWindow(window_data, (window) => {
             window.GetComponent<CardRewardWindowMgr>().addCardReward (gift_type, gift_count);
             window.GetComponent<CardRewardWindowMgr>().SetClose(() =>

@@ -38,7 +38,6 @@ public class MissionScrollViewMgr : MonoBehaviour
 		mCells.Clear ();
 
 		foreach (MissionDataUnit unit in GlobalData.getMissionHandler ().getMissionList (type)) {
-
 			GameObject cell = Instantiate (Cell, Cell.transform.parent);
 			cell.name = "Mission_" + unit.getID ();
 			cell.SetActive (true);

@@ -103,7 +103,6 @@ public class MissionWindowMgr : MonoBehaviour {
         bool isMark = false;
 
         // 미션
-
         if (GlobalData.getMissionHandler().getMissionCount(true, false) > 0)
             isMark = true;
         

@@ -197,8 +197,7 @@ public class OptionWindowMgr : MonoBehaviour
         {
             string contents = MenuString.loadText(6, 76).Replace("GameCenter", "Google Play Service");
             contents = contents.Replace("Game Center", "Google Play Service");
-            window.GetComponent<YesNoWindowMgr>().set(ID_ASK_LOGIN_WINDOW, contents, null,
- (YesNoWindowMgr script, YesNoWindowMgr.BUTTON button) =>
+            window.GetComponent<YesNoWindowMgr>().set(ID_ASK_LOGIN_WINDOW, contents, null, (YesNoWindowMgr script, YesNoWindowMgr.BUTTON button) =>
             {
                 if (button == YesNoWindowMgr.BUTTON.YES)
                 {

@@ -203,7 +203,6 @@ public class Player : MonoBehaviour
 		{
 			mStat_Shield--;
 			GlobalData.getItemData().calItemValue((int)PrefabManager.ITEM.ARMOUR, -1);
-
 			gp.UpdateShieldCount();
 			gp.GetShieldEffect().SetActive(true);
 			mShieldEffectFrame = SHIELD_EFFECT_FRAME;

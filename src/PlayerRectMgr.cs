@@ -22,7 +22,6 @@ public class PlayerRectMgr : ViewController
 		int weaponCount = WeaponDefine.WEAPON_COUNT;
 		for (int i = 0; i < weaponCount; i++)
 			mPlayer.GetComponent<Player>().AddWeaponData(PrefabManager.WEAPON.UZI + i, 1, 1.0f);
-
         float rate = 190.0f;
 		mPlayer.transform.localScale = new Vector3(rate, rate, rate);
 		mPlayer.transform.localPosition = new Vector3(0, -275, 2500);

@@ -129,8 +129,7 @@ public class PopupWindowHandler
 		if (data.iWindowID == 3)
 			data.mWindow.GetComponent<ConfirmWindowMgr>().set(null, Weapon.GetWeaponName(data.iWeaponID), null);
 		else if (data.iWindowID == 2)
-			data.mWindow.GetComponent<ConfirmWindowMgr>().set(null, MenuString.getAssetString(ItemDefine.COIN, ChargeData.LOGIN_REWARD_COIN)
-, null);
+			data.mWindow.GetComponent<ConfirmWindowMgr>().set(null, MenuString.getAssetString(ItemDefine.COIN, ChargeData.LOGIN_REWARD_COIN), null);
 		else if (data.iWindowID == 13)
 			data.mWindow.GetComponentInChildren<MoreGameBGManager>().SetMoreGame();
 

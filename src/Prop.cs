@@ -15,7 +15,6 @@ public class Prop : MonoBehaviour
 	public void Init(int level, float hp)
 	{
 		mLevel = level;
-
 		mHp = hp;
 	}
 

@@ -45,7 +45,6 @@ public class ShopWindowMgr : TimerMonoBehaviour, ShopCellListener, TimerListener
 
         mTopMenu = (MainHandlerMgr.GetTransformInChildren(this.gameObject, "TopMenu")).gameObject;
         mTopMenu.GetComponent<TopMenuMgr>().setType(TopMenuMgr.TYPE_BASIC_NO_PLUS_BUTTON);
-
         showTopMenu();
 
         mDiamondTab = (MainHandlerMgr.GetTransformInChildren(this.gameObject, "DiamondTab")).gameObject;

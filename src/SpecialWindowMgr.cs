@@ -43,7 +43,6 @@ public class SpecialWindowMgr : MonoBehaviour
         string expUpString = string.Format(MenuString.loadText(1, 10), MenuString.loadText(4, 8), specialExpUpDaily.ToString());
 
         temp = string.Format("{0} + {1} + {2} + {3} + {4}", text, coinString, grenadeString, magazineString, expUpString);
-
         ExplainLabel.text = temp;
 
         InfoLabel.text = MenuString.loadText(15, 1);

@@ -1,5 +1,5 @@
 /// <summary>
-/// AREA_COUNT areas of STAGE_COUNT stages. A stage's first clear pays coins (reward type ItemDefine.COIN):
+/// AREA_COUNT areas of STAGE_COUNT stages. A stage's first clear pays coins (ItemDefine.COIN):
 /// 100 for the first stage, 100 more for each stage after it.
 /// </summary>
 public class StageDefine
@@ -10,7 +10,6 @@ public class StageDefine
 	public static int getRewardType(int area_index, int stage_index)
 	{
 		return ItemDefine.COIN;
-
 	}
 
 	public static int getRewardCount(int area_index, int stage_index)

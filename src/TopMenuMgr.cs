@@ -185,7 +185,6 @@ public class TopMenuMgr : MonoBehaviour
 
 		bool set = false;
 
-
 		// The mark shows only in the full layout and only when there is at least one mail.
 		if (type == TopMenuMgr.TYPE_ALL && GlobalData.getMailData().getCount() > 0)
 		{
